@@ -1,0 +1,107 @@
+using AAComm;
+using AAComm.AACommMessages;
+
+namespace RalleRio
+{
+    /// <summary>
+    /// AGM400     
+    /// </summary>
+    public class AGM400 : MotionController
+    {
+        #region Constructor
+        public readonly ICiSingleAxis A;
+        public readonly ICiSingleAxis B;
+        public readonly ICiSingleAxis C;
+        public readonly ICiSingleAxis D;
+        public readonly ICiSingleAxis E;
+        public readonly ICiSingleAxis F;
+        public readonly ICiIOModule IO_A;
+        public readonly ICiIOModule IO_B;
+        public readonly ICiIOModule IO_C;
+        public readonly ICiIOModule IO_D;
+        public readonly ICiIOModule IO_E;
+        public readonly ICiIOModule IO_F;
+        public readonly ICiGroupAxis Group;
+   
+        public AGM400()
+        {
+            // The Ci types are kept in the public fields, while the lists below take them through
+            // the base interfaces.
+            A = new CiSingleAxis(AxisRef.A, CommunicatorInterface);
+            B = new CiSingleAxis(AxisRef.B, CommunicatorInterface);
+            C = new CiSingleAxis(AxisRef.C, CommunicatorInterface);
+            D = new CiSingleAxis(AxisRef.D, CommunicatorInterface);
+            E = new CiSingleAxis(AxisRef.E, CommunicatorInterface);
+            F = new CiSingleAxis(AxisRef.F, CommunicatorInterface);
+            // The cast stores each axis as an ISingleAxis so AxisList holds one common type across
+            // all models.
+            AxisList.Add(AxisRef.A, (ISingleAxis)A);
+            AxisList.Add(AxisRef.B, (ISingleAxis)B);
+            AxisList.Add(AxisRef.C, (ISingleAxis)C);
+            AxisList.Add(AxisRef.D, (ISingleAxis)D);
+            AxisList.Add(AxisRef.E, (ISingleAxis)E);
+            AxisList.Add(AxisRef.F, (ISingleAxis)F);
+
+            // There is one IO module per axis letter, A to F, each keyed like its axis.
+            IO_A = new CiIOModule(AxisRef.A, CommunicatorInterface);
+            IO_B = new CiIOModule(AxisRef.B, CommunicatorInterface);
+            IO_C = new CiIOModule(AxisRef.C, CommunicatorInterface);
+            IO_D = new CiIOModule(AxisRef.D, CommunicatorInterface);
+            IO_E = new CiIOModule(AxisRef.E, CommunicatorInterface);
+            IO_F = new CiIOModule(AxisRef.F, CommunicatorInterface);
+            // IOList takes IIOModule, so each Ci module is cast the same way as the axes.
+            IOList.Add(AxisRef.A, (IIOModule)IO_A);
+            IOList.Add(AxisRef.B, (IIOModule)IO_B);
+            IOList.Add(AxisRef.C, (IIOModule)IO_C);
+            IOList.Add(AxisRef.D, (IIOModule)IO_D);
+            IOList.Add(AxisRef.E, (IIOModule)IO_E);
+            IOList.Add(AxisRef.F, (IIOModule)IO_F);
+
+            // The group axis is keyed by AxisRef.A and cast to IGroupAxis for GroupList.
+            Group = new CiGroupAxis(CommunicatorInterface);
+            GroupList.Add(AxisRef.A, (IGroupAxis)Group);
+            // This is called last, so it sees all six axes, six IO modules and the group.
+            ConstructNodeList();
+        }
+ 
+
+        // <summary>
+        /// constructor that defines update rate.
+        /// </summary>
+        public AGM400(int updateRateMs) : base(updateRateMs)
+        {
+            // This builds the same parts as the default constructor, with updateRateMs passed to
+            // the base. A change to one must be made in both.
+            A = new CiSingleAxis(AxisRef.A, CommunicatorInterface);
+            B = new CiSingleAxis(AxisRef.B, CommunicatorInterface);
+            C = new CiSingleAxis(AxisRef.C, CommunicatorInterface);
+            D = new CiSingleAxis(AxisRef.D, CommunicatorInterface);
+            E = new CiSingleAxis(AxisRef.E, CommunicatorInterface);
+            F = new CiSingleAxis(AxisRef.F, CommunicatorInterface);
+            AxisList.Add(AxisRef.A, (ISingleAxis)A);
+            AxisList.Add(AxisRef.B, (ISingleAxis)B);
+            AxisList.Add(AxisRef.C, (ISingleAxis)C);
+            AxisList.Add(AxisRef.D, (ISingleAxis)D);
+            AxisList.Add(AxisRef.E, (ISingleAxis)E);
+            AxisList.Add(AxisRef.F, (ISingleAxis)F);
+
+            IO_A = new CiIOModule(AxisRef.A, CommunicatorInterface);
+            IO_B = new CiIOModule(AxisRef.B, CommunicatorInterface);
+            IO_C = new CiIOModule(AxisRef.C, CommunicatorInterface);
+            IO_D = new CiIOModule(AxisRef.D, CommunicatorInterface);
+            IO_E = new CiIOModule(AxisRef.E, CommunicatorInterface);
+            IO_F = new CiIOModule(AxisRef.F, CommunicatorInterface);
+            IOList.Add(AxisRef.A, (IIOModule)IO_A);
+            IOList.Add(AxisRef.B, (IIOModule)IO_B);
+            IOList.Add(AxisRef.C, (IIOModule)IO_C);
+            IOList.Add(AxisRef.D, (IIOModule)IO_D);
+            IOList.Add(AxisRef.E, (IIOModule)IO_E);
+            IOList.Add(AxisRef.F, (IIOModule)IO_F);
+            Group = new CiGroupAxis(CommunicatorInterface);
+            GroupList.Add(AxisRef.A, (IGroupAxis)Group);
+            // This stays after every list has been filled.
+            ConstructNodeList();
+        }
+        #endregion Constructor
+    }
+}

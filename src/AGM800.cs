@@ -1,0 +1,199 @@
+using AAComm;
+using AAComm.AACommMessages;
+
+namespace RalleRio
+{
+    /// <summary>
+    /// AGM800     
+    /// </summary>
+    public class AGM800 : MotionController
+    {
+        #region Public members
+
+        public readonly ICiSingleAxis A;
+        public readonly ICiSingleAxis B;
+        public readonly ICiSingleAxis C;
+        public readonly ICiSingleAxis D;
+        public readonly ICiSingleAxis E;
+        public readonly ICiSingleAxis F;
+        public readonly ICiSingleAxis G;
+        public readonly ICiSingleAxis H;
+        public readonly ICiIOModule IO_A;
+        public readonly ICiIOModule IO_B;
+        public readonly ICiIOModule IO_C;
+        public readonly ICiIOModule IO_D;
+        public readonly ICiIOModule IO_E;
+        public readonly ICiIOModule IO_F;
+        public readonly ICiIOModule IO_G;
+        public readonly ICiIOModule IO_H;
+        public readonly ICiIOModule IO_I;
+        public readonly ICiIOModule IO_J;
+        public readonly ICiIOModule IO_K;
+        public readonly ICiIOModule IO_L;
+        public readonly ICiGroupAxis Group;
+        public readonly IVector Vector_A;
+        public readonly IVector Vector_B;
+        public readonly IVector Vector_C;
+        public readonly IVector Vector_D;
+        public readonly IVector Vector_E;
+        public readonly IVector Vector_F;
+        public readonly IVector Vector_G;
+        public readonly IVector Vector_H;
+        #endregion Public members
+
+        #region Constructor
+        /// <summary>
+        /// constructor that uses the default update rate.
+        /// </summary>
+        public AGM800()
+        {
+            // There are eight axes, A to H. Each is built on the shared CommunicatorInterface.
+            A = new CiSingleAxis(AxisRef.A, CommunicatorInterface);
+            B = new CiSingleAxis(AxisRef.B, CommunicatorInterface);
+            C = new CiSingleAxis(AxisRef.C, CommunicatorInterface);
+            D = new CiSingleAxis(AxisRef.D, CommunicatorInterface);
+            E = new CiSingleAxis(AxisRef.E, CommunicatorInterface);
+            F = new CiSingleAxis(AxisRef.F, CommunicatorInterface);
+            G = new CiSingleAxis(AxisRef.G, CommunicatorInterface);
+            H = new CiSingleAxis(AxisRef.H, CommunicatorInterface);
+            // Each axis is cast to ISingleAxis for AxisList and keyed by its own letter, A to H,
+            // once each.
+            AxisList.Add(AxisRef.A, (ISingleAxis)A);
+            AxisList.Add(AxisRef.B, (ISingleAxis)B);
+            AxisList.Add(AxisRef.C, (ISingleAxis)C);
+            AxisList.Add(AxisRef.D, (ISingleAxis)D);
+            AxisList.Add(AxisRef.E, (ISingleAxis)E);
+            AxisList.Add(AxisRef.F, (ISingleAxis)F);
+            AxisList.Add(AxisRef.G, (ISingleAxis)G);
+            AxisList.Add(AxisRef.H, (ISingleAxis)H);
+
+            IO_A = new CiIOModule(AxisRef.A, CommunicatorInterface);
+            IO_B = new CiIOModule(AxisRef.B, CommunicatorInterface);
+            IO_C = new CiIOModule(AxisRef.C, CommunicatorInterface);
+            IO_D = new CiIOModule(AxisRef.D, CommunicatorInterface);
+            IO_E = new CiIOModule(AxisRef.E, CommunicatorInterface);
+            IO_F = new CiIOModule(AxisRef.F, CommunicatorInterface);
+            IO_G = new CiIOModule(AxisRef.G, CommunicatorInterface);
+            IO_H = new CiIOModule(AxisRef.H, CommunicatorInterface);
+            IO_I = new CiIOModule(AxisRef.I, CommunicatorInterface);
+            IO_J = new CiIOModule(AxisRef.J, CommunicatorInterface);
+            IO_K = new CiIOModule(AxisRef.K, CommunicatorInterface);
+            IO_L = new CiIOModule(AxisRef.L, CommunicatorInterface);
+
+            // Each IO module is cast to IIOModule and keyed by its own letter, with no key
+            // repeated.
+            IOList.Add(AxisRef.A, (IIOModule)IO_A);
+            IOList.Add(AxisRef.B, (IIOModule)IO_B);
+            IOList.Add(AxisRef.C, (IIOModule)IO_C);
+            IOList.Add(AxisRef.D, (IIOModule)IO_D);
+            IOList.Add(AxisRef.E, (IIOModule)IO_E);
+            IOList.Add(AxisRef.F, (IIOModule)IO_F);
+            IOList.Add(AxisRef.G, (IIOModule)IO_G);
+            IOList.Add(AxisRef.H, (IIOModule)IO_H);
+            IOList.Add(AxisRef.I, (IIOModule)IO_I);
+            IOList.Add(AxisRef.J, (IIOModule)IO_J);
+            IOList.Add(AxisRef.K, (IIOModule)IO_K);
+            IOList.Add(AxisRef.L, (IIOModule)IO_L);
+
+            // There is one vector per axis letter, A to H, each keyed like the matching axis.
+            Vector_A = new Vector(AxisRef.A, CommunicatorInterface);
+            Vector_B = new Vector(AxisRef.B, CommunicatorInterface);
+            Vector_C = new Vector(AxisRef.C, CommunicatorInterface);
+            Vector_D = new Vector(AxisRef.D, CommunicatorInterface);
+            Vector_E = new Vector(AxisRef.E, CommunicatorInterface);
+            Vector_F = new Vector(AxisRef.F, CommunicatorInterface);
+            Vector_G = new Vector(AxisRef.G, CommunicatorInterface);
+            Vector_H = new Vector(AxisRef.H, CommunicatorInterface);
+            // VectorList takes the IVector fields directly, with no cast.
+            VectorList.Add(AxisRef.A, Vector_A);
+            VectorList.Add(AxisRef.B, Vector_B);
+            VectorList.Add(AxisRef.C, Vector_C);
+            VectorList.Add(AxisRef.D, Vector_D);
+            VectorList.Add(AxisRef.E, Vector_E);
+            VectorList.Add(AxisRef.F, Vector_F);
+            VectorList.Add(AxisRef.G, Vector_G);
+            VectorList.Add(AxisRef.H, Vector_H);
+
+            // The single group axis is registered under AxisRef.A.
+            Group = new CiGroupAxis(CommunicatorInterface);
+            GroupList.Add(AxisRef.A, (IGroupAxis)Group);
+            // This must come after all four lists are filled: axes, IO, vectors and group.
+            ConstructNodeList();
+        }
+
+        /// <summary>
+        /// constructor that defines update rate.
+        /// </summary>
+        public AGM800(int updateRateMs) : base(updateRateMs)
+        {
+            // This builds the same parts as the default constructor, with updateRateMs passed to
+            // the base. Any change to counts or keys must be made in both.
+            A = new CiSingleAxis(AxisRef.A, CommunicatorInterface);
+            B = new CiSingleAxis(AxisRef.B, CommunicatorInterface);
+            C = new CiSingleAxis(AxisRef.C, CommunicatorInterface);
+            D = new CiSingleAxis(AxisRef.D, CommunicatorInterface);
+            E = new CiSingleAxis(AxisRef.E, CommunicatorInterface);
+            F = new CiSingleAxis(AxisRef.F, CommunicatorInterface);
+            G = new CiSingleAxis(AxisRef.G, CommunicatorInterface);
+            H = new CiSingleAxis(AxisRef.H, CommunicatorInterface);
+            AxisList.Add(AxisRef.A, (ISingleAxis)A);
+            AxisList.Add(AxisRef.B, (ISingleAxis)B);
+            AxisList.Add(AxisRef.C, (ISingleAxis)C);
+            AxisList.Add(AxisRef.D, (ISingleAxis)D);
+            AxisList.Add(AxisRef.E, (ISingleAxis)E);
+            AxisList.Add(AxisRef.F, (ISingleAxis)F);
+            AxisList.Add(AxisRef.G, (ISingleAxis)G);
+            AxisList.Add(AxisRef.H, (ISingleAxis)H);
+
+            // The IO modules go up to L here too, four past the last axis letter.
+            IO_A = new CiIOModule(AxisRef.A, CommunicatorInterface);
+            IO_B = new CiIOModule(AxisRef.B, CommunicatorInterface);
+            IO_C = new CiIOModule(AxisRef.C, CommunicatorInterface);
+            IO_D = new CiIOModule(AxisRef.D, CommunicatorInterface);
+            IO_E = new CiIOModule(AxisRef.E, CommunicatorInterface);
+            IO_F = new CiIOModule(AxisRef.F, CommunicatorInterface);
+            IO_G = new CiIOModule(AxisRef.G, CommunicatorInterface);
+            IO_H = new CiIOModule(AxisRef.H, CommunicatorInterface);
+            IO_I = new CiIOModule(AxisRef.I, CommunicatorInterface);
+            IO_J = new CiIOModule(AxisRef.J, CommunicatorInterface);
+            IO_K = new CiIOModule(AxisRef.K, CommunicatorInterface);
+            IO_L = new CiIOModule(AxisRef.L, CommunicatorInterface);
+
+            IOList.Add(AxisRef.A, (IIOModule)IO_A);
+            IOList.Add(AxisRef.B, (IIOModule)IO_B);
+            IOList.Add(AxisRef.C, (IIOModule)IO_C);
+            IOList.Add(AxisRef.D, (IIOModule)IO_D);
+            IOList.Add(AxisRef.E, (IIOModule)IO_E);
+            IOList.Add(AxisRef.F, (IIOModule)IO_F);
+            IOList.Add(AxisRef.G, (IIOModule)IO_G);
+            IOList.Add(AxisRef.H, (IIOModule)IO_H);
+            IOList.Add(AxisRef.I, (IIOModule)IO_I);
+            IOList.Add(AxisRef.J, (IIOModule)IO_J);
+            IOList.Add(AxisRef.K, (IIOModule)IO_K);
+            IOList.Add(AxisRef.L, (IIOModule)IO_L);
+            // The vectors use the letters A to H, matching the axes.
+            Vector_A = new Vector(AxisRef.A, CommunicatorInterface);
+            Vector_B = new Vector(AxisRef.B, CommunicatorInterface);
+            Vector_C = new Vector(AxisRef.C, CommunicatorInterface);
+            Vector_D = new Vector(AxisRef.D, CommunicatorInterface);
+            Vector_E = new Vector(AxisRef.E, CommunicatorInterface);
+            Vector_F = new Vector(AxisRef.F, CommunicatorInterface);
+            Vector_G = new Vector(AxisRef.G, CommunicatorInterface);
+            Vector_H = new Vector(AxisRef.H, CommunicatorInterface);
+            VectorList.Add(AxisRef.A, Vector_A);
+            VectorList.Add(AxisRef.B, Vector_B);
+            VectorList.Add(AxisRef.C, Vector_C);
+            VectorList.Add(AxisRef.D, Vector_D);
+            VectorList.Add(AxisRef.E, Vector_E);
+            VectorList.Add(AxisRef.F, Vector_F);
+            VectorList.Add(AxisRef.G, Vector_G);
+            VectorList.Add(AxisRef.H, Vector_H);
+
+            Group = new CiGroupAxis(CommunicatorInterface);
+            GroupList.Add(AxisRef.A, (IGroupAxis)Group);
+            // This stays last, after every list has been filled.
+            ConstructNodeList();
+        }
+        #endregion Constructor
+    }
+}
