@@ -1,5 +1,4 @@
 using AAComm;
-using AAComm.AACommMessages;
 
 namespace RalleRio
 {

@@ -1,6 +1,4 @@
 using System;
-using CommAPICSharp;
-using AAMotion.NodeInterfaces;
 
 namespace RalleRio
 {

@@ -1,6 +1,3 @@
-using CommAPICSharp;
-using AAMotion.NodeInterfaces;
-
 namespace RalleRio
 {
     /// <summary>

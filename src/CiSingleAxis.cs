@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using CommAPICSharp;
-using AAMotion.NodeInterfaces;
 
 namespace RalleRio
 {
@@ -183,9 +181,6 @@ namespace RalleRio
         }
 
     }
-
-    public delegate int GetIOPropertySettingArrayEvent(intArray sender, GetIOPropertySettingArrayEventArgs args);
-    public delegate void SetIOPropertySettingArrayEvent(intArray sender, SetIOPropertySettingArrayEventArgs args);
 
     /// <summary>
     /// Integer array whose indexer goes through events, so reads and writes can be routed to the

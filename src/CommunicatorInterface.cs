@@ -116,10 +116,10 @@ namespace RalleRio
                         {
                             Name = "Auto (Ethernet)",
                             CommChannelType = (ChannelType)inData.Value[0],
-                            ET_IP_1 = (int)inData.Value[1][0],
-                            ET_IP_2 = (int)inData.Value[1][1],
-                            ET_IP_3 = (int)inData.Value[1][2],
-                            ET_IP_4 = (int)inData.Value[1][3],
+                            ET_IP_1 = ((byte[])inData.Value[1])[0],
+                            ET_IP_2 = ((byte[])inData.Value[1])[1],
+                            ET_IP_3 = ((byte[])inData.Value[1])[2],
+                            ET_IP_4 = ((byte[])inData.Value[1])[3],
                         };
 
                         CommApi.TestConnection(CurrentConnectionData, false);
@@ -170,7 +170,7 @@ namespace RalleRio
                     case CommandList.HomeSequeceFromFile:
                         object[] SendBuilder = new object[600];
 
-                        StreamReader sr = new StreamReader(inData.Value[0]);
+                        StreamReader sr = new StreamReader((string)inData.Value[0]);
                         string tmp = sr.ReadLine();
                         while (!tmp.StartsWith("HomingDef"))
                         {
@@ -466,7 +466,9 @@ namespace RalleRio
                     PropertyList[AxisRef.L].Statuses = strAllStat.L;
                 }
             }
-            else if (cmd.Type == AAComm.Shared.MessageType.Query && cmd.CmdType == CommandType.Internal)
+            // Internal commands are the settings refreshes that Node.Refresh sends; their replies
+            // are parsed into PropertyList whatever their message type.
+            else if (cmd.CmdType == CommandType.Internal)
             {
                 var axis = AxisRef.A;
                 switch (cmd.Value[0])
@@ -549,9 +551,10 @@ namespace RalleRio
             if (command.Contains("AllStat")) 
                 return true;
 
-            // Other replies succeed when they contain "OK" or are a single integer. That integer
-            // is returned in _lastReturnedValue, and it stays 0 otherwise.
-            return _msgReceived.Contains("OK") || int.TryParse(_msgReceived, out _lastReturnedValue);
+            // Any other reply without "ERR" succeeds: "OK", a single integer, or several values
+            // such as a multi-variable query's "v1>v2>...". A single integer is returned in
+            // _lastReturnedValue, which stays 0 otherwise. Only an empty reply fails.
+            return int.TryParse(_msgReceived, out _lastReturnedValue) || _msgReceived.Length > 0;
         }
 
         /// <summary>

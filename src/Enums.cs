@@ -15,6 +15,7 @@ namespace RalleRio
 	/// </summary>
 	public enum AxisRef
 	{
+		None = 0,
 		A = 1,
 		B = 2,
 		C = 4,

@@ -74,6 +74,10 @@ namespace RalleRio
 		int GetSplineMotionStatus(int indexOfBuffer);
 	}
 
+	public interface ICiIOModule : IIOModule, INode, ICiSlave
+	{
+	}
+
 	public interface ICiSlave
 	{
 		/// <summary>

@@ -1,4 +1,5 @@
 using System;
+using AAComm.Shared;
 
 namespace RalleRio
 {

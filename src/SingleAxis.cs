@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 
 using AAComm;
-using AAComm.AAMotion;
-using AAComm.Types;
 using AAComm.Services;
 using System.Runtime.InteropServices;
 
@@ -1895,9 +1893,9 @@ namespace RalleRio
         public bool Home(bool isHomeToLimit, bool isHomeToIndex, int velocity, uint acceleration, uint emergencydeceleration, int homeoffset, uint timeOut)
         {
             bool result;
-            // Index-only and the fallback (neither limit nor index) both send HomeFwdToIndex. The
+            // Index-only and the fallback (neither limit nor index) both send HomeToIndex. The
             // timeout is multiplied by SampleRate, so 2 at a SampleRate of 1000 sends 2000.
-            result = SendAndRecieveWrapped((isHomeToIndex && isHomeToLimit) ? CommandList.HomeToLimitCCWThenFwdIndex : (isHomeToIndex && !isHomeToLimit) ? CommandList.HomeFwdToIndex : (!isHomeToIndex && isHomeToLimit) ? CommandList.HomeToLimitCCW : CommandList.HomeFwdToIndex, velocity, acceleration, emergencydeceleration, homeoffset, this.CommunicatorInterface.SampleRate*timeOut);
+            result = SendAndRecieveWrapped((isHomeToIndex && isHomeToLimit) ? CommandList.HomeToLimitThenIndex : (isHomeToIndex && !isHomeToLimit) ? CommandList.HomeToIndex : (!isHomeToIndex && isHomeToLimit) ? CommandList.HomeToLimit : CommandList.HomeToIndex, velocity, acceleration, emergencydeceleration, homeoffset, this.CommunicatorInterface.SampleRate*timeOut);
             // The status refresh runs even when the send failed, and a failure in either step
             // gives false.
             result &= AllStatUpdate();
@@ -2316,7 +2314,7 @@ namespace RalleRio
                     return false;
 
                 var queries = this.ForceCurrSlope.Select(x => x.ToString()).ToArray();
-                if (!SendAndRecieveWrapped(CommandList.SetForceCurrSlope, queries))
+                if (!SendAndRecieveWrapped(CommandList.SetForceCmdSlope, queries))
                     return false;
 
                 queries = this.ForceCmdHTime.Select(x => x.ToString()).ToArray();

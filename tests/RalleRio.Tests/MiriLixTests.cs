@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using MiriLix;
+using Xunit;
+using static TestDevices;
+
+/// <summary>
+/// MiriLix keeps its controllers in static fields, so every test that goes through it is in
+/// this one collection and they never run at the same time. Each test disconnects at its end.
+/// </summary>
+[CollectionDefinition("MiriLix", DisableParallelization = true)]
+public class MiriLixCollection { }
+
+[Collection("MiriLix")]
+public class MiriLixTests
+{
+    /// <summary>Writes a controller file; each controller is (address, model, axis list).</summary>
+    internal static string ControllerFile(params (string ip, string model, string axes)[] controllers)
+    {
+        string Section(string name, Func<(string ip, string model, string axes), string> value)
+        {
+            string items = "";
+            foreach (var c in controllers) items += $"<Item>{value(c)}</Item>";
+            return $"<{name}>{items}</{name}>";
+        }
+        string path = Path.GetTempFileName();
+        File.WriteAllText(path, "<Config>" + Section("IP", c => c.ip) + Section("Controller", c => c.model) + Section("Axis", c => c.axes) + "</Config>");
+        return path;
+    }
+
+    // Job 1: the controller file.
+    [Fact]
+    public void AddControllerChecksTheFileSections()
+    {
+        var lix = new MiriLix.MiriLix();
+        Assert.Equal(1, lix.AG_AddController(ControllerFile((Address("AGC300", 30), "AGC300", "0,,2"))));
+        string uneven = Path.GetTempFileName();
+        File.WriteAllText(uneven, "<Config><IP><I>127.0.1.30</I><I>127.0.1.31</I></IP><Controller><C>AGC300</C></Controller><Axis><A>0,1,2</A></Axis></Config>");
+        Assert.Equal(2, lix.AG_AddController(uneven));
+        Assert.Equal(2, lix.AG_Connect(out _));
+        Assert.Equal(0, lix.AG_AddController(ControllerFile((Address("AGC300", 30), "AGC300", "0,1,2"))));
+    }
+
+    // Job 2: connect, check, disconnect.
+    [Fact]
+    public void ConnectReportsTheAddressWithoutDeviceAndKeepsTheOthers()
+    {
+        var lix = new MiriLix.MiriLix();
+        Assert.Equal(0, lix.AG_AddController(ControllerFile(
+            (Address("AGC300", 30), "AGC300", "0,1,2"),
+            (Address("AGD155", 30), "AGD155", "3"))));
+        Assert.Equal(0, lix.AG_Connect(out List<int> failure));
+        Assert.Empty(failure);
+        Assert.Equal(0, lix.AG_IsConnect(1));
+        Assert.Equal(0, lix.AG_IsConnect(2));
+        Assert.Equal(0, lix.AG_DisConnect(out failure));
+
+        Assert.Equal(0, lix.AG_AddController(ControllerFile(
+            ("127.0.9.30", "AGC300", "0,1,2"),
+            (Address("AGM800", 30), "AGM800", "3,4,5,6,7,8,9,10"))));
+        Assert.Equal(1, lix.AG_Connect(out failure));
+        Assert.Equal(new List<int> { 1 }, failure);
+        Assert.Equal(0, lix.AG_IsConnect(2));
+        Assert.Equal(0, lix.AG_AxisOn(AxisNumber.Axis_4));
+        Assert.Equal(0, lix.AG_DisConnect(out failure));
+    }
+}
