@@ -37,6 +37,9 @@ namespace RalleRio
             // The one group axis is registered under AxisRef.A because it has no letter of its
             // own.
             GroupList.Add(AxisRef.A, Group);
+            PositionEventList.Add(AxisRef.A, new PositionEventEx(AxisRef.A, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.B, new PositionEventEx(AxisRef.B, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.C, new PositionEventEx(AxisRef.C, CommunicatorInterface));
             // This is called last, only after every axis, IO and group list has been filled.
             ConstructNodeList();
         }
@@ -59,6 +62,9 @@ namespace RalleRio
             IOList.Add(AxisRef.A, IO);
             Group = new GroupAxis(CommunicatorInterface);
             GroupList.Add(AxisRef.A, Group);
+            PositionEventList.Add(AxisRef.A, new PositionEventEx(AxisRef.A, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.B, new PositionEventEx(AxisRef.B, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.C, new PositionEventEx(AxisRef.C, CommunicatorInterface));
             // This stays last, after all the lists have been filled.
             ConstructNodeList();
         }

@@ -29,6 +29,9 @@ namespace RalleRio
             Group = new GroupAxis(CommunicatorInterface);
             // The single group axis is keyed by AxisRef.A.
             GroupList.Add(AxisRef.A, Group);
+            PositionEventList.Add(AxisRef.A, new PositionEventEx(AxisRef.A, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.B, new PositionEventEx(AxisRef.B, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.C, new PositionEventEx(AxisRef.C, CommunicatorInterface));
             // This runs only after the axis, IO and group lists are complete.
             ConstructNodeList();
         }
@@ -51,6 +54,9 @@ namespace RalleRio
             IOList.Add(AxisRef.A, IO);
             Group = new GroupAxis(CommunicatorInterface);
             GroupList.Add(AxisRef.A, Group);
+            PositionEventList.Add(AxisRef.A, new PositionEventEx(AxisRef.A, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.B, new PositionEventEx(AxisRef.B, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.C, new PositionEventEx(AxisRef.C, CommunicatorInterface));
             // This must stay after every list has been filled.
             ConstructNodeList();
         }

@@ -28,6 +28,7 @@ namespace RalleRio
             AxisList.Add(AxisRef.A, A);
             IO = new IOModule(AxisRef.A, CommunicatorInterface);
             IOList.Add(AxisRef.A, IO);
+            PositionEventList.Add(AxisRef.A, new PositionEventEx(AxisRef.A, CommunicatorInterface));
             // This is called after both lists are filled.
             ConstructNodeList();
         }
@@ -43,6 +44,7 @@ namespace RalleRio
             AxisList.Add(AxisRef.A, A);
             IO = new IOModule(AxisRef.A, CommunicatorInterface);
             IOList.Add(AxisRef.A, IO);
+            PositionEventList.Add(AxisRef.A, new PositionEventEx(AxisRef.A, CommunicatorInterface));
             // This must stay after the registrations above.
             ConstructNodeList();
         }

@@ -21,6 +21,12 @@ namespace RalleRio
         public readonly ICiIOModule IO_E;
         public readonly ICiIOModule IO_F;
         public readonly ICiGroupAxis Group;
+        public readonly IPositionEvent PositionEvent_A;
+        public readonly IPositionEvent PositionEvent_B;
+        public readonly IPositionEvent PositionEvent_C;
+        public readonly IPositionEvent PositionEvent_D;
+        public readonly IPositionEvent PositionEvent_E;
+        public readonly IPositionEvent PositionEvent_F;
    
         public AGM400()
         {
@@ -59,7 +65,19 @@ namespace RalleRio
             // The group axis is keyed by AxisRef.A and cast to IGroupAxis for GroupList.
             Group = new CiGroupAxis(CommunicatorInterface);
             GroupList.Add(AxisRef.A, (IGroupAxis)Group);
-            // This is called last, so it sees all six axes, six IO modules and the group.
+            PositionEvent_A = new PositionEvent(AxisRef.A, CommunicatorInterface);
+            PositionEvent_B = new PositionEvent(AxisRef.B, CommunicatorInterface);
+            PositionEvent_C = new PositionEvent(AxisRef.C, CommunicatorInterface);
+            PositionEvent_D = new PositionEvent(AxisRef.D, CommunicatorInterface);
+            PositionEvent_E = new PositionEvent(AxisRef.E, CommunicatorInterface);
+            PositionEvent_F = new PositionEvent(AxisRef.F, CommunicatorInterface);
+            PositionEventList.Add(AxisRef.A, new PositionEventEx(AxisRef.A, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.B, new PositionEventEx(AxisRef.B, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.C, new PositionEventEx(AxisRef.C, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.D, new PositionEventEx(AxisRef.D, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.E, new PositionEventEx(AxisRef.E, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.F, new PositionEventEx(AxisRef.F, CommunicatorInterface));
+            // This is called last, so it sees all six axes, six IO modules, the group and the position events.
             ConstructNodeList();
         }
  
@@ -98,6 +116,18 @@ namespace RalleRio
             IOList.Add(AxisRef.F, (IIOModule)IO_F);
             Group = new CiGroupAxis(CommunicatorInterface);
             GroupList.Add(AxisRef.A, (IGroupAxis)Group);
+            PositionEvent_A = new PositionEvent(AxisRef.A, CommunicatorInterface);
+            PositionEvent_B = new PositionEvent(AxisRef.B, CommunicatorInterface);
+            PositionEvent_C = new PositionEvent(AxisRef.C, CommunicatorInterface);
+            PositionEvent_D = new PositionEvent(AxisRef.D, CommunicatorInterface);
+            PositionEvent_E = new PositionEvent(AxisRef.E, CommunicatorInterface);
+            PositionEvent_F = new PositionEvent(AxisRef.F, CommunicatorInterface);
+            PositionEventList.Add(AxisRef.A, new PositionEventEx(AxisRef.A, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.B, new PositionEventEx(AxisRef.B, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.C, new PositionEventEx(AxisRef.C, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.D, new PositionEventEx(AxisRef.D, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.E, new PositionEventEx(AxisRef.E, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.F, new PositionEventEx(AxisRef.F, CommunicatorInterface));
             // This stays after every list has been filled.
             ConstructNodeList();
         }

@@ -30,6 +30,14 @@ namespace RalleRio
         public readonly ICiIOModule IO_K;
         public readonly ICiIOModule IO_L;
         public readonly ICiGroupAxis Group;
+        public readonly IPositionEvent PositionEvent_A;
+        public readonly IPositionEvent PositionEvent_B;
+        public readonly IPositionEvent PositionEvent_C;
+        public readonly IPositionEvent PositionEvent_D;
+        public readonly IPositionEvent PositionEvent_E;
+        public readonly IPositionEvent PositionEvent_F;
+        public readonly IPositionEvent PositionEvent_G;
+        public readonly IPositionEvent PositionEvent_H;
         public readonly IVector Vector_A;
         public readonly IVector Vector_B;
         public readonly IVector Vector_C;
@@ -116,7 +124,23 @@ namespace RalleRio
             // The single group axis is registered under AxisRef.A.
             Group = new CiGroupAxis(CommunicatorInterface);
             GroupList.Add(AxisRef.A, (IGroupAxis)Group);
-            // This must come after all four lists are filled: axes, IO, vectors and group.
+            PositionEvent_A = new PositionEvent(AxisRef.A, CommunicatorInterface);
+            PositionEvent_B = new PositionEvent(AxisRef.B, CommunicatorInterface);
+            PositionEvent_C = new PositionEvent(AxisRef.C, CommunicatorInterface);
+            PositionEvent_D = new PositionEvent(AxisRef.D, CommunicatorInterface);
+            PositionEvent_E = new PositionEvent(AxisRef.E, CommunicatorInterface);
+            PositionEvent_F = new PositionEvent(AxisRef.F, CommunicatorInterface);
+            PositionEvent_G = new PositionEvent(AxisRef.G, CommunicatorInterface);
+            PositionEvent_H = new PositionEvent(AxisRef.H, CommunicatorInterface);
+            PositionEventList.Add(AxisRef.A, new PositionEventEx(AxisRef.A, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.B, new PositionEventEx(AxisRef.B, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.C, new PositionEventEx(AxisRef.C, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.D, new PositionEventEx(AxisRef.D, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.E, new PositionEventEx(AxisRef.E, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.F, new PositionEventEx(AxisRef.F, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.G, new PositionEventEx(AxisRef.G, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.H, new PositionEventEx(AxisRef.H, CommunicatorInterface));
+            // This must come after all five lists are filled: axes, IO, vectors, group and position events.
             ConstructNodeList();
         }
 
@@ -190,6 +214,22 @@ namespace RalleRio
 
             Group = new CiGroupAxis(CommunicatorInterface);
             GroupList.Add(AxisRef.A, (IGroupAxis)Group);
+            PositionEvent_A = new PositionEvent(AxisRef.A, CommunicatorInterface);
+            PositionEvent_B = new PositionEvent(AxisRef.B, CommunicatorInterface);
+            PositionEvent_C = new PositionEvent(AxisRef.C, CommunicatorInterface);
+            PositionEvent_D = new PositionEvent(AxisRef.D, CommunicatorInterface);
+            PositionEvent_E = new PositionEvent(AxisRef.E, CommunicatorInterface);
+            PositionEvent_F = new PositionEvent(AxisRef.F, CommunicatorInterface);
+            PositionEvent_G = new PositionEvent(AxisRef.G, CommunicatorInterface);
+            PositionEvent_H = new PositionEvent(AxisRef.H, CommunicatorInterface);
+            PositionEventList.Add(AxisRef.A, new PositionEventEx(AxisRef.A, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.B, new PositionEventEx(AxisRef.B, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.C, new PositionEventEx(AxisRef.C, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.D, new PositionEventEx(AxisRef.D, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.E, new PositionEventEx(AxisRef.E, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.F, new PositionEventEx(AxisRef.F, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.G, new PositionEventEx(AxisRef.G, CommunicatorInterface));
+            PositionEventList.Add(AxisRef.H, new PositionEventEx(AxisRef.H, CommunicatorInterface));
             // This stays last, after every list has been filled.
             ConstructNodeList();
         }

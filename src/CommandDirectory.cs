@@ -141,8 +141,7 @@ namespace RalleRio
             list.Add(CommandList.DOutPortSet, new Command { Type = MessageType.ProtocolCommand, Value = "{0}DOutPortSBit[{1}]" });
             list.Add(CommandList.DOutPortClear, new Command { Type = MessageType.ProtocolCommand, Value = "{0}DOutPortCBit[{1}]" });
             list.Add(CommandList.DOutPortToggle, new Command { Type = MessageType.ProtocolCommand, Value = "{0}DOutPortTBit[{1}]" });
-            // Unlike the indexed setters above, the index here is {1} and the value is {2}.
-            list.Add(CommandList.SetDOutSelect, new Command { Type = MessageType.ProtocolCommand, Value = "{0}dOutSelect[{1}]={2}" });
+            list.Add(CommandList.SetDOutSelect, new Command { Type = MessageType.ProtocolCommand, Value = "{0}DOutSelect[{2}]={1}" });
             // Analog Input
             list.Add(CommandList.SetAInGain, new Command { Type = MessageType.ProtocolCommand, Value = "{0}AInGain[{2}]={1}" });
             list.Add(CommandList.SetAInFilt, new Command { Type = MessageType.ProtocolCommand, Value = "{0}AInFilt[{2}]={1}" });
@@ -217,12 +216,11 @@ namespace RalleRio
             list.Add(CommandList.SetMapEncoder, new Command { Type = MessageType.MultiVariable, Value = "{0}MapEncoder[1]={1};{0}MapEncoder[2]={2};{0}MapEncoder[3]={3}" });
             list.Add(CommandList.SetMapLength, new Command { Type = MessageType.MultiVariable, Value = "{0}MapLength[1]={1};{0}MapLength[2]={2};{0}MapLength[3]={3}" });
             list.Add(CommandList.SetMapPosGap, new Command { Type = MessageType.MultiVariable, Value = "{0}MapPosGap[1]={1};{0}MapPosGap[2]={2};{0}MapPosGap[3]={3}" });
-            // This uses a single indexed ProtocolCommand, unlike the neighboring Map setters,
-            // which write slots 1 to 3 in one MultiVariable message. Here the index is {1} and the
-            // value is {2}.
-            list.Add(CommandList.SetMapStartIndex, new Command { Type = MessageType.ProtocolCommand, Value = "{0}MapStartIndex[{1}]={2}" });
+            // A single-value ProtocolCommand, unlike the neighboring Map setters, which write
+            // slots 1 to 3 in one MultiVariable message.
+            list.Add(CommandList.SetMapStartIndex, new Command { Type = MessageType.ProtocolCommand, Value = "{0}MapStartIndex={1}" });
             list.Add(CommandList.SetMapStartPos, new Command { Type = MessageType.MultiVariable, Value = "{0}MapStartPos[1]={1};{0}MapStartPos[2]={2};{0}MapStartPos[3]={3}" });
-            list.Add(CommandList.SetMapType, new Command { Type = MessageType.ProtocolCommand, Value = "{0}MapType[{1}]={2}" });
+            list.Add(CommandList.SetMapType, new Command { Type = MessageType.ProtocolCommand, Value = "{0}MapType={1}" });
             list.Add(CommandList.SetMapTable, new Command { Type = MessageType.ProtocolCommand, Value = "{0}MapTable[{1}]={2}" });
             list.Add(CommandList.GetMapTable, new Command { Type = MessageType.ProtocolCommand, Value = "{0}MapTable[{1}]" });
 

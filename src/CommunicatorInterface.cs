@@ -531,7 +531,7 @@ namespace RalleRio
                 else if (command.Contains("CiDeviceType") && command.Contains("CiSyncDef") &&
                     command.Contains("CiStatus"))
                     ParseCiSlaveSettings(axis, _msgReceived);
-                else if (command.Contains("UserPWM") && command.Contains("EventType") && command.Contains("UserPWMDiv"))
+                else if (command.Contains("UserPWM") && command.Contains("UserPWMDiv"))
                     ParseAxisUserPWMSettings(axis, _msgReceived);
                 else if (command.Contains("MapEncoder") && command.Contains("MapLength") && command.Contains("MapPosGap") &&
                     command.Contains("MapStartIndex") && command.Contains("MapStartPos") && command.Contains("MapType"))

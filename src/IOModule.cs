@@ -497,7 +497,9 @@ namespace RalleRio
                     _AOutPort = new intArray(eIOSetting.AOutPort, CommunicatorInterface.PropertyList[Axis].NumOfAOut + 1);
                     _AOutPort.setIOPropertySettingArrayEvent += new SetIOPropertySettingArrayEvent((sender, e) =>
                     {
-                        if (SendAndRecieveWrapped(CommandList.SetAOutPort, e.value, e.index))
+                        // With SetAnalogOutputOpenLoop on, the value goes out as the open-loop
+                        // current instead.
+                        if (SendAndRecieveWrapped(SetAnalogOutputOpenLoop ? CommandList.SetAOutPort_OpenLoop : CommandList.SetAOutPort, e.value, e.index))
                         {
                             CommunicatorInterface.PropertyList[Axis].SetIOPropertySettingArray(eIOSetting.AOutPort, e.value, e.index);
                         }
@@ -511,7 +513,7 @@ namespace RalleRio
                 // Same loop as the other output settings; a failure at one index does not stop
                 // later ones.
                 for (int i = 1; i < value.array.Length; i++)
-                    if (SendAndRecieveWrapped(CommandList.SetAOutPort, value.array[i], i))
+                    if (SendAndRecieveWrapped(SetAnalogOutputOpenLoop ? CommandList.SetAOutPort_OpenLoop : CommandList.SetAOutPort, value.array[i], i))
                     {
                         CommunicatorInterface.PropertyList[Axis].SetIOPropertySettingArray(eIOSetting.AOutPort, value.array[i], i);
                     }

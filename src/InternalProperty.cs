@@ -135,6 +135,7 @@ namespace RalleRio
             // MaxArrayIndex. Index 0 goes unused.
             IOSettingsArray.Add(eIOSetting.DInMode, new int[NumOfDIn + 1]);
             IOSettingsArray.Add(eIOSetting.DOutMode, new int[NumOfDOut + 1]);
+            IOSettingsArray.Add(eIOSetting.DOutSelect, new int[NumOfDOut + 1]);
             IOSettingsArray.Add(eIOSetting.AInMode, new int[NumOfAIn + 1]);
             IOSettingsArray.Add(eIOSetting.AInFilt, new int[NumOfAIn + 1]);
             IOSettingsArray.Add(eIOSetting.AInOffset, new int[NumOfAIn + 1]);

@@ -330,16 +330,16 @@ namespace RalleRio
         /// <returns>If success returns true, else it returns false and error is generated</returns>
         public bool SetStart(bool value)
         {
-            // This read-modify-write can only set bits, never clear them; passing false leaves an
-            // already-set bit unchanged. It also takes two separate round trips, so another writer
-            // in between can be overwritten.
+            // Each setter clears its own field of the current settings before writing it. The
+            // read-modify-write takes two separate round trips, so another writer in between can be
+            // overwritten.
             if (!ReadPositionSettings(out int currentSettings))
             {
                 return false;
             }
             // Bit 0 is start; the methods below use bit 1 for load, 2 for direction, 3 for
             // polarity, 4 for pulse or toggle, and 5 for reset counter.
-            currentSettings = currentSettings | (value ? 1 : 0);
+            currentSettings = (currentSettings & ~1) | (value ? 1 : 0);
             if (!SetPositionSettings(currentSettings))
             {
                 return false;
@@ -358,7 +358,7 @@ namespace RalleRio
             {
                 return false;
             }
-            currentSettings = currentSettings | ((value ? 1 : 0) << 1);
+            currentSettings = (currentSettings & ~(1 << 1)) | ((value ? 1 : 0) << 1);
             if (!SetPositionSettings(currentSettings))
             {
                 return false;
@@ -377,7 +377,7 @@ namespace RalleRio
             {
                 return false;
             }
-            currentSettings = currentSettings | ((value ? 1 : 0) << 2);
+            currentSettings = (currentSettings & ~(1 << 2)) | ((value ? 1 : 0) << 2);
             if (!SetPositionSettings(currentSettings))
             {
                 return false;
@@ -396,7 +396,7 @@ namespace RalleRio
             {
                 return false;
             }
-            currentSettings = currentSettings | ((value ? 1 : 0) << 3);
+            currentSettings = (currentSettings & ~(1 << 3)) | ((value ? 1 : 0) << 3);
             if (!SetPositionSettings(currentSettings))
             {
                 return false;
@@ -415,7 +415,7 @@ namespace RalleRio
             {
                 return false;
             }
-            currentSettings = currentSettings | ((value ? 1 : 0) << 4);
+            currentSettings = (currentSettings & ~(1 << 4)) | ((value ? 1 : 0) << 4);
             if (!SetPositionSettings(currentSettings))
             {
                 return false;
@@ -434,7 +434,7 @@ namespace RalleRio
             {
                 return false;
             }
-            currentSettings = currentSettings | ((value ? 1 : 0) << 5);
+            currentSettings = (currentSettings & ~(1 << 5)) | ((value ? 1 : 0) << 5);
             if (!SetPositionSettings(currentSettings))
             {
                 return false;
@@ -454,9 +454,8 @@ namespace RalleRio
                 return false;
             }
             // Pulse width is masked to 13 bits and placed at bits 16 to 28. For example, 0x2005
-            // keeps only 0x0005, which lands as 0x50000. Because it is ORed in, old width bits
-            // persist.
-            currentSettings = currentSettings | ((value & 0x1FFF) << 16);
+            // keeps only 0x0005, which lands as 0x50000, replacing the old width.
+            currentSettings = (currentSettings & ~(0x1FFF << 16)) | ((value & 0x1FFF) << 16);
             if (!SetPositionSettings(currentSettings))
             {
                 return false;
@@ -477,7 +476,7 @@ namespace RalleRio
             }
             // Bit 31 is the sign bit of int, so setting it makes the stored settings value
             // negative.
-            currentSettings = currentSettings | ((value ? 1 : 0) << 31);
+            currentSettings = (currentSettings & ~(1 << 31)) | ((value ? 1 : 0) << 31);
             if (!SetPositionSettings(currentSettings))
             {
                 return false;
@@ -505,9 +504,9 @@ namespace RalleRio
                 return false;
             }
 
-            // The same layout as the single-bit setters, combined into one write; it is still ORed
-            // with the current word, so false arguments do not clear bits that are already set.
-            currentSettings = currentSettings | (((highRes ? 1 : 0) << 31) | ((pulseWidth & 0x1FFF) << 16) | ((resetCounter ? 1 : 0) << 5) |
+            // The same layout as the single-bit setters, combined into one write; every field it
+            // names is cleared first, so false arguments clear bits that are already set.
+            currentSettings = (currentSettings & ~((1 << 31) | (0x1FFF << 16) | 0x3F)) | (((highRes ? 1 : 0) << 31) | ((pulseWidth & 0x1FFF) << 16) | ((resetCounter ? 1 : 0) << 5) |
                 ((toggleMode ? 1 : 0) << 4) | ((activeHigh ? 1 : 0) << 3) | ((negativeDir ? 1 : 0) << 2) | ((doLoad ? 1 : 0) << 1) |
                 (doStart ? 1 : 0));
             

@@ -749,14 +749,13 @@ namespace RalleRio
                 // Starts from the cached values, so the slots the caller does not supply keep
                 // their current settings.
                 int[] MapEncoderList = this.MapEncoder;
-                int length = Math.Min(3, value.Length);
-                // Copies value[0..2] into slots 1..3. The cache updates below read value[1..3]
-                // instead, so the two use different index bases. A value array with fewer than 4
-                // elements throws there, after the command has already been sent.
-                Array.Copy(value, 0, MapEncoderList, 1, length);
-                // All four slots, including the 0 in slot 0, are sent as one multi-element
-                // command.
-                var queries = MapEncoderList.Select(x => x.ToString()).ToArray();
+                int length = Math.Min(3, value.Length - 1);
+                // Copies value[1..3] into slots 1..3, the same 1-based slots the cache updates
+                // below read. A value array with fewer than 4 elements throws there, after the
+                // command has already been sent.
+                Array.Copy(value, 1, MapEncoderList, 1, length);
+                // Slots 1..3 are sent as MapEncoder[1..3] in one multi-element command.
+                var queries = MapEncoderList.Skip(1).Select(x => x.ToString()).ToArray();
 
                 // The cache is updated only when both the write and the status refresh succeed.
                 if (SendAndRecieveWrapped(CommandList.SetMapEncoder, queries) && AllStatUpdate())
@@ -780,12 +779,11 @@ namespace RalleRio
             }
             set
             {
-                // Follows the same merge-and-send pattern as MapEncoder, with the same index
-                // offset between the copy and the cache update.
+                // Follows the same merge-and-send pattern as MapEncoder.
                 int[] MapLengthList = this.MapLength;
-                int length = Math.Min(3, value.Length);
-                Array.Copy(value, 0, MapLengthList, 1, length);
-                var queries = MapLengthList.Select(x => x.ToString()).ToArray();
+                int length = Math.Min(3, value.Length - 1);
+                Array.Copy(value, 1, MapLengthList, 1, length);
+                var queries = MapLengthList.Skip(1).Select(x => x.ToString()).ToArray();
 
                 if (SendAndRecieveWrapped(CommandList.SetMapLength, queries) && AllStatUpdate())
                 {
@@ -810,9 +808,9 @@ namespace RalleRio
             {
                 // Follows the same merge-and-send pattern as MapEncoder.
                 int[] MapPosGapList = this.MapPosGap;
-                int length = Math.Min(3, value.Length);
-                Array.Copy(value, 0, MapPosGapList, 1, length);
-                var queries = MapPosGapList.Select(x => x.ToString()).ToArray();
+                int length = Math.Min(3, value.Length - 1);
+                Array.Copy(value, 1, MapPosGapList, 1, length);
+                var queries = MapPosGapList.Skip(1).Select(x => x.ToString()).ToArray();
 
                 if (SendAndRecieveWrapped(CommandList.SetMapPosGap, queries) && AllStatUpdate())
                 {
@@ -851,9 +849,9 @@ namespace RalleRio
             {
                 // Follows the same merge-and-send pattern as MapEncoder.
                 int[] MapStartPosList = this.MapStartPos;
-                int length = Math.Min(3, value.Length);
-                Array.Copy(value, 0, MapStartPosList, 1, length);
-                var queries = MapStartPosList.Select(x => x.ToString()).ToArray();
+                int length = Math.Min(3, value.Length - 1);
+                Array.Copy(value, 1, MapStartPosList, 1, length);
+                var queries = MapStartPosList.Skip(1).Select(x => x.ToString()).ToArray();
 
                 if (SendAndRecieveWrapped(CommandList.SetMapStartPos, queries) && AllStatUpdate())
                 {

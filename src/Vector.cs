@@ -264,7 +264,7 @@ namespace RalleRio
 		{
 			// Bit mask of the axes given a position, bit 0 for A upward; with A and C given this
 			// is 5.
-			AxisRef members = (AxisRef)((aPos != null ? 1 : 0) | (bPos != null ? 2 : 0) | (cPos != null ? 4 : 0) | (dPos != null ? 8 : 0) | (ePos != null ? 16 : 0) | (fPos != null ? 32 : 0));
+			AxisRef members = (AxisRef)((aPos != null ? 1 : 0) | (bPos != null ? 2 : 0) | (cPos != null ? 4 : 0) | (dPos != null ? 8 : 0) | (ePos != null ? 16 : 0) | (fPos != null ? 32 : 0) | (gPos != null ? 64 : 0) | (hPos != null ? 128 : 0));
 
 			// With no position at all there is no axis to lead, so false is returned before
 			// anything is sent.
@@ -303,7 +303,7 @@ namespace RalleRio
 		public bool VectorLinearAbs(int? aPos, int? bPos, int? cPos, int? dPos, int? ePos, int? fPos, int? gPos, int? hPos, int speed, int accel, int decel, int emrgdec, int smooth)
 		{
 			// Bit mask of the axes given a position, bit 0 for A upward.
-			AxisRef members = (AxisRef)((aPos != null ? 1 : 0) | (bPos != null ? 2 : 0) | (cPos != null ? 4 : 0) | (dPos != null ? 8 : 0) | (ePos != null ? 16 : 0) | (fPos != null ? 32 : 0));
+			AxisRef members = (AxisRef)((aPos != null ? 1 : 0) | (bPos != null ? 2 : 0) | (cPos != null ? 4 : 0) | (dPos != null ? 8 : 0) | (ePos != null ? 16 : 0) | (fPos != null ? 32 : 0) | (gPos != null ? 64 : 0) | (hPos != null ? 128 : 0));
 
 			// With no position at all there is no axis to lead, so false is returned before
 			// anything is sent.

@@ -1802,7 +1802,7 @@ namespace MiriLix
                 {
                     return 0;
                 }
-                bool flag1 = Group_List[axis].LinearAbsoluteYZ(zPos, yPos, vel,velEnd);
+                bool flag1 = Group_List[axis].LinearAbsoluteYZ(yPos, zPos, vel,velEnd);
                 if (flag1)
                 {
                     return 1;
@@ -1825,7 +1825,7 @@ namespace MiriLix
                 {
                     return 0;
                 }
-                bool flag1 = Group_List[axis].LinearAbsoluteXYZ(xPos, zPos, yPos, vel,velEnd);
+                bool flag1 = Group_List[axis].LinearAbsoluteXYZ(xPos, yPos, zPos, vel,velEnd);
                 if (flag1)
                 {
                     return 1;

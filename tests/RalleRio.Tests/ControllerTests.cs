@@ -74,10 +74,4 @@ public class ControllerTests
         Assert.Equal(2000000, axis.MaxAcc);
         Assert.Equal(1600, axis.Speed);
     }
-
-    static string Bulk(MotionController controller, string query)
-    {
-        Assert.True(controller.SendBulkCommandString(query, out string reply), controller.ErrorMessage);
-        return reply;
-    }
 }

@@ -65,4 +65,47 @@ public class MiriLixTests
         Assert.Equal(0, lix.AG_AxisOn(AxisNumber.Axis_4));
         Assert.Equal(0, lix.AG_DisConnect(out failure));
     }
+
+    // Job 9: CNC lines and arcs through the facade.
+    [Fact]
+    public void CncSegmentsMoveTheGroupAxesOnlyAfterBegin()
+    {
+        var lix = new MiriLix.MiriLix();
+        Assert.Equal(0, lix.AG_AddController(ControllerFile(
+            (Address("AGC300", 31), "AGC300", "0,1,2"),
+            (Address("AGD155", 31), "AGD155", "3"))));
+        try
+        {
+            Assert.Equal(0, lix.AG_Connect(out _));
+            Assert.Equal(0, lix.AG_AxisOn(AxisNumber.Axis_0));
+            Assert.Equal(1, lix.AG_LineYZ(AxisNumber.Axis_0, 200, 300, 1000, 1000, 500, 0));
+            Assert.Equal(1, lix.AG_CncStatus(AxisNumber.Axis_0, out int[] status));
+            Assert.Equal(999, status[(int)RalleRio.eCncStatusParams.FreeSpace]);
+            Assert.Equal(1, lix.AG_CncPause(AxisNumber.Axis_0));
+            Assert.Equal(1, lix.AG_CncBegin(AxisNumber.Axis_0));
+            Assert.Equal(1, lix.AG_CncStatus(AxisNumber.Axis_0, out status));
+            Assert.Equal(999, status[(int)RalleRio.eCncStatusParams.FreeSpace]);
+            Assert.Equal(1, lix.AG_CncResume(AxisNumber.Axis_0));
+            WaitFor(() => PrfPos(lix, AxisNumber.Axis_1) == 200 && PrfPos(lix, AxisNumber.Axis_2) == 300);
+
+            Assert.Equal(1, lix.AG_LineXYZ(AxisNumber.Axis_0, 10, 20, 30, 1000, 1000, 500, 0));
+            Assert.Equal(1, lix.AG_CncClearBuffer(AxisNumber.Axis_0));
+            Assert.Equal(1, lix.AG_ArcXY(AxisNumber.Axis_0, 40, 50, 0, 0, 1, 1000, 1000, 500, 0));
+            Assert.Equal(1, lix.AG_CncBegin(AxisNumber.Axis_0));
+            WaitFor(() => PrfPos(lix, AxisNumber.Axis_0) == 40 && PrfPos(lix, AxisNumber.Axis_1) == 50 && PrfPos(lix, AxisNumber.Axis_2) == 300);
+
+            Assert.Equal(0, lix.AG_LineXY(AxisNumber.Axis_3, 1, 2, 1000, 1000, 500, 0));
+            Assert.Equal(0, lix.AG_CncBegin(AxisNumber.Axis_3));
+        }
+        finally
+        {
+            lix.AG_DisConnect(out _);
+        }
+    }
+
+    static int PrfPos(MiriLix.MiriLix lix, AxisNumber axis)
+    {
+        lix.AG_GetPrfPos(axis, out int pos);
+        return pos;
+    }
 }

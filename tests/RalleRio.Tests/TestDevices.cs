@@ -45,4 +45,10 @@ static class TestDevices
         Assert.True(controller.SendCommandString(command, out string reply), controller.ErrorMessage);
         return reply;
     }
+
+    public static string Bulk(MotionController controller, string query)
+    {
+        Assert.True(controller.SendBulkCommandString(query, out string reply), controller.ErrorMessage);
+        return reply;
+    }
 }

@@ -1,0 +1,38 @@
+using RalleRio;
+using Xunit;
+using static TestDevices;
+
+public class AxisTablesTests
+{
+    // Job 20: user PWM values come back from the controller through the refresh.
+    [Fact]
+    public void UserPwmSetOnTheControllerAppearsAfterTheRefresh()
+    {
+        var c = Connected<AGC300>(35);
+        c.A.UserPWMDiv = 4;
+        Assert.Equal("0>0>4", Bulk(c, "AUserPWM[1];AUserPWM[2];AUserPWMDiv"));
+        Raw(c, "AUserPWM[1]=70");
+        Raw(c, "AUserPWM[2]=30");
+        // A new connection refreshes every setting group.
+        Assert.True(c.Disconnect());
+        Assert.True(c.Connect(Address("AGC300", 35)));
+        WaitFor(() => c.A.UserPWM_1 == 70);
+        Assert.Equal(30, c.A.UserPWM_2);
+        Assert.Equal(4, c.A.UserPWMDiv);
+    }
+
+    // Job 21: the error-map settings, 1-based slots 1..3.
+    [Fact]
+    public void MapSettingsReachTheControllerInTheirSlots()
+    {
+        var c = Connected<AGC301>(35);
+        c.A.MapEncoder = new[] { 0, 11, 22, 33 };
+        Assert.Equal("11>22>33", Bulk(c, "AMapEncoder[1];AMapEncoder[2];AMapEncoder[3]"));
+        c.A.MapStartPos = new[] { 0, -5, 6, 7 };
+        Assert.Equal("-5>6>7", Bulk(c, "AMapStartPos[1];AMapStartPos[2];AMapStartPos[3]"));
+        c.A.MapStartIndex = 5;
+        c.A.MapType = 2;
+        Assert.Equal("5>2", Bulk(c, "AMapStartIndex;AMapType"));
+        WaitFor(() => c.A.MapType == 2 && c.A.MapEncoder[3] == 33);
+    }
+}
