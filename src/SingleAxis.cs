@@ -1960,6 +1960,7 @@ namespace RalleRio
                                      (decel != null ? string.Format("{0}Decel={1};", this.Axis.ToString(), decel) : "");
 
             result = SendAndRecieveWrapped(CommandList.MoveRelRepetitive, distance, msDwellTime, profileCommands);
+            this.CommunicatorInterface.PropertyList[this.Axis].SASettings[eAxisSetting.MotionMode] = 2;
             result &= AllStatUpdate();
             result &= UpdateInternalMotionProfile(speed, accel, decel);
             
@@ -1977,17 +1978,15 @@ namespace RalleRio
             if (MotionMode != 1)
                 MotionMode = 1;
 
-            // The results of these calls are ignored and the method always returns true. Callers
-            // cannot learn from the return value whether the move happened.
-            SendAndRecieveWrapped(CommandList.MoveAbs, position, profileCommands);
+            bool result = SendAndRecieveWrapped(CommandList.MoveAbs, position, profileCommands);
             // If bit 0 of the cached motion status is clear, an explicit MotionBegin is sent after
             // the move.
             if ((MotionStat & 0x01) != 1)
-                SendAndRecieveWrapped(CommandList.MotionBegin);
-            AllStatUpdate();
+                result &= SendAndRecieveWrapped(CommandList.MotionBegin);
+            result &= AllStatUpdate();
             UpdateInternalMotionProfile(speed, accel, decel);
 
-            return true;
+            return result;
         }
 
         public bool MoveAbsRepetitive(int position, int msDwellTime, int? speed = null, int? accel = null, int? decel = null)
@@ -1999,6 +1998,7 @@ namespace RalleRio
                                      (decel != null ? string.Format("{0}Decel={1};", this.Axis.ToString(), decel) : "");
 
             result = SendAndRecieveWrapped(CommandList.MoveAbsRepetitive, position, msDwellTime, profileCommands);
+            this.CommunicatorInterface.PropertyList[this.Axis].SASettings[eAxisSetting.MotionMode] = 2;
             result &= AllStatUpdate();
             result &= UpdateInternalMotionProfile(speed, accel, decel);
 
@@ -2009,7 +2009,9 @@ namespace RalleRio
         {
             bool result;
             result = SendAndRecieveWrapped(CommandList.Jog, velocity);
+            this.CommunicatorInterface.PropertyList[this.Axis].SASettings[eAxisSetting.MotionMode] = 0;
             result &= AllStatUpdate();
+            result &= UpdateInternalMotionProfile(velocity, null, null);
             return result;
         }
 
