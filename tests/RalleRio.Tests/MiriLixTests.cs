@@ -72,8 +72,8 @@ public class MiriLixTests
     {
         var lix = new MiriLix.MiriLix();
         Assert.Equal(0, lix.AG_AddController(ControllerFile(
-            (Address("AGC300", 31), "AGC300", "0,1,2"),
-            (Address("AGD155", 31), "AGD155", "3"))));
+            (Address("AGC300", 26), "AGC300", "0,1,2"),
+            (Address("AGD155", 26), "AGD155", "3"))));
         try
         {
             Assert.Equal(0, lix.AG_Connect(out _));
