@@ -123,11 +123,11 @@ namespace RalleRio
             return SendAndRecieveWrapped(CommandList.CiDisconnect);
         }
 
-        public void ConfigSplineBuffTimePositon(int[] buffTime, int[] buffPos)
+        public bool ConfigSplineBuffTimePositon(int[] buffTime, int[] buffPos)
         {
             // If either table is null, nothing is copied or sent.
-            if (buffTime == null) return;
-            if (buffPos == null) return;
+            if (buffTime == null) return false;
+            if (buffPos == null) return false;
 
             // Copying into the same array would be pointless, so the copy is skipped when the
             // caller passes the internal buffers. A source longer than 2001 elements makes CopyTo
@@ -139,24 +139,26 @@ namespace RalleRio
                 buffPos.CopyTo(BuffPos, 0);
 
             // Sends one point per command, starting at index 1, for as many points as buffTime
-            // holds. Failed sends are ignored. If buffPos is shorter than buffTime, the remaining
-            // positions come from earlier contents of BuffPos.
+            // holds, and returns false if any point was not taken. If buffPos is shorter than
+            // buffTime, the remaining positions come from earlier contents of BuffPos.
+            bool result = true;
             for (int i = 1; i < buffTime.Length; i++)
             {
-                SendAndRecieveWrapped(CommandList.SetSplineBufferTableTime_Position, i, BuffTime[i], BuffPos[i]);
+                result &= SendAndRecieveWrapped(CommandList.SetSplineBufferTableTime_Position, i, BuffTime[i], BuffPos[i]);
             }
+            return result;
         }
 
-        public void ConfigSplineModeEdgeModeSlopesCycleNum(int splineMode, int edgeMode, int[] slopeDeri, int cycleRun)
+        public bool ConfigSplineModeEdgeModeSlopesCycleNum(int splineMode, int edgeMode, int[] slopeDeri, int cycleRun)
         {
             // Only slope elements 1 and 2 are sent, so slopeDeri needs at least three elements.
             // Element 0 is unused.
-            SendAndRecieveWrapped(CommandList.SetSplineModeEdgeModeSlopesCycleNum, splineMode, edgeMode, slopeDeri[1], slopeDeri[2], cycleRun);
+            return SendAndRecieveWrapped(CommandList.SetSplineModeEdgeModeSlopesCycleNum, splineMode, edgeMode, slopeDeri[1], slopeDeri[2], cycleRun);
         }
 
-        public void CalSplineMotionPositionCommand(int axisIndex)
+        public bool CalSplineMotionPositionCommand(int axisIndex)
         {
-            SendAndRecieveWrapped(CommandList.CalculateSplineInternalBuffer, axisIndex);
+            return SendAndRecieveWrapped(CommandList.CalculateSplineInternalBuffer, axisIndex);
         }
 
         public bool Begin()

@@ -247,7 +247,7 @@ namespace RalleRio
             list.Add(CommandList.GetAllSettingsAxisEvent, new Command
             {
                 Type = MessageType.MultiVariable,
-                Value = "{0}PulseWidth;{0}EventType;{0}EventBeginPosition;{0}EventEndPositon;{0}EventGap"
+                Value = "{0}EventPulseWid;{0}EventType;{0}EventBegPos;{0}EventEndPos;{0}EventGap"
             });
 
             // Combined/Indexers Controls and Commands

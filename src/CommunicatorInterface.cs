@@ -127,13 +127,13 @@ namespace RalleRio
                         if (connectResults != ConnectResult.NoError)
                         {
                             // When the controller reports it is already connected, the connect is
-                            // retried with the second argument set to true. The result of that
-                            // retry is not checked, and the code goes on as if it connected.
+                            // retried with the second argument set to true. A retry that fails
+                            // too fails the connect.
                             if (connectResults == ConnectResult.AlreadyConnected2)
                             {
-                                var attempt = CommApi.Connect(CurrentConnectionData, true);
+                                connectResults = CommApi.Connect(CurrentConnectionData, true);
                             }
-                            else
+                            if (connectResults != ConnectResult.NoError)
                             {
                                 outData.ErrorString = connectResults.ToString();
                                 CommandString = "Connect";
@@ -166,15 +166,23 @@ namespace RalleRio
                     // the first one starting with "HomingDef" are skipped. That line and every
                     // line after it are sent, each prefixed with the axis letter and ended with
                     // ';'. After them the command turns homing on with "<axis>HomingOn=1;". The
-                    // whole sequence goes out as one message.
+                    // whole sequence goes out as one message. A file with no such line sends
+                    // nothing and fails. The reader is closed however the block is left.
                     case CommandList.HomeSequeceFromFile:
+                    {
                         object[] SendBuilder = new object[600];
 
-                        StreamReader sr = new StreamReader((string)inData.Value[0]);
+                        using StreamReader sr = new StreamReader((string)inData.Value[0]);
                         string tmp = sr.ReadLine();
-                        while (!tmp.StartsWith("HomingDef"))
+                        while (tmp != null && !tmp.StartsWith("HomingDef"))
                         {
                             tmp = sr.ReadLine();
+                        }
+                        if (tmp == null)
+                        {
+                            outData.ErrorString = "No HomingDef line in " + inData.Value[0];
+                            CommandString = string.Empty;
+                            return false;
                         }
 
                         // Slots are filled from index 1. The join loop below reads the same range
@@ -211,6 +219,7 @@ namespace RalleRio
                         outData.ErrorString = _errorString;
                         CommandString = commandMsg;
                         return returnFlag;
+                    }
 
                     default:
                         // Slot 0 holds the axis and slots 1 onwards hold the request values. The
@@ -659,13 +668,13 @@ namespace RalleRio
             }
             j = j + PropertyList[axis].NumOfAIn;
 
-            for (int i = 0; i <= PropertyList[axis].NumOfAOut; i++)
+            for (int i = 1; i <= PropertyList[axis].NumOfAOut; i++)
             {
                 PropertyList[axis].IOSettingsArray[eIOSetting.AOutMode][i] = int.Parse(tmparr[i + j - 1]);
             }
             j = j + PropertyList[axis].NumOfAOut;
 
-            for (int i = 0; i <= PropertyList[axis].NumOfAOut; i++)
+            for (int i = 1; i <= PropertyList[axis].NumOfAOut; i++)
             {
                 PropertyList[axis].IOSettingsArray[eIOSetting.AOutOffset][i] = int.Parse(tmparr[i + j - 1]);
             }

@@ -552,8 +552,8 @@ namespace RalleRio
             // The write goes through the AInMode indexer and its handler, so it is sent to the
             // controller and cached only on acknowledgement.
             AInMode[analInNum] = analInMode;
-            // True here means the arguments passed the range checks above.
-            return true;
+            // True here means the input's mode now stands at the one asked for.
+            return AInMode[analInNum] == analInMode;
         }
     }
 }

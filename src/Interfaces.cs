@@ -44,7 +44,8 @@ namespace RalleRio
 		/// </summary>
 		/// <param name="buffTime">poiter to the array of time data</param>
 		/// <param name="buffPos">poiter to the array of position data</param>
-		void ConfigSplineBuffTimePositon(int[] buffTime, int[] buffPos);
+		/// <returns>True when every point was taken</returns>
+		bool ConfigSplineBuffTimePositon(int[] buffTime, int[] buffPos);
 
 		/// <summary>
 		/// ConfigSplineModeEdgeModeSlopesCycleNum : configure the data of spline mode, edge mode, slope derivatrives and number of cycle to run.
@@ -53,12 +54,14 @@ namespace RalleRio
 		/// <param name="edgeMode">implement different behavior while spline motion end</param>
 		/// <param name="slopeDeri">initial spline motion speed slop</param>
 		/// <param name="cycleRun">number of spline motion run</param>
-		void ConfigSplineModeEdgeModeSlopesCycleNum(int splineMode, int edgeMode, int[] slopeDeri, int cycleRun);
+		/// <returns>True on success</returns>
+		bool ConfigSplineModeEdgeModeSlopesCycleNum(int splineMode, int edgeMode, int[] slopeDeri, int cycleRun);
 
 		/// <summary>
 		/// CalSplineMotionPositionCommand : Calculate spline motion position command of the axis.
 		/// </summary>
-		void CalSplineMotionPositionCommand(int axisIndex);
+		/// <returns>True on success</returns>
+		bool CalSplineMotionPositionCommand(int axisIndex);
 
 		/// <summary>
 		///	Begin : Begin the motion according to the axis motion status.

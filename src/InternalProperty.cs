@@ -165,11 +165,12 @@ namespace RalleRio
         /// </summary>
         public void Reset()
         {
-            // The Event and ForceCurrent flags are not set here, so those groups keep their
-            // current refresh state.
+            // Every group is flagged, so each one is re-read at the next refresh.
             _SARefreshRequired = true;
             _IORefreshRequired = true;
             _GroupRefreshRequired = true;
+            _EventRefreshRequired = true;
+            _ForceCurrentParametersRefreshRequired = true;
             _CiSlaveRefreshRequired = true;
             _UserPWMRefreshRequired = true;
             _ErrMapRefreshRequired = true;
@@ -369,8 +370,7 @@ namespace RalleRio
 
         public void SetCiSlavePropertySettingArray(eCiSlaveSetting e, int i, int index)
         {
-            // The CiSlave array write raises the IO flag, not the CiSlave flag.
-            IORefreshRequired = true;
+            CiSlaveRefreshRequired = true;
             // Index is not range checked. An index beyond the fixed array size throws
             // IndexOutOfRangeException.
             CiSlaveSettingsArray[e][index] = i;

@@ -50,6 +50,7 @@ namespace RalleRio
 
         public List<INode> NodeList;
         public ElapsedEventHandler TimerHandler { get; set; }
+        private TimerExtension timer = new TimerExtension();
 
         #endregion
 
@@ -62,7 +63,6 @@ namespace RalleRio
         protected MotionController() : base(AxisRef.A, new CommunicatorInterface())
         {
             //Start a 50ms oriented timer
-            TimerExtension timer = new TimerExtension();
             // Period is fixed at 50 ms here; the overload below takes the period from the caller
             // instead.
             timer.Initialize(TimerEvent, 50, TimerExtension.TimerMode.Periodic);
@@ -72,7 +72,6 @@ namespace RalleRio
         protected MotionController(int updateRateMs) : base(AxisRef.A, new CommunicatorInterface())
         {
             //Start a periodic timer
-            TimerExtension timer = new TimerExtension();
             timer.Initialize(TimerEvent, updateRateMs, TimerExtension.TimerMode.Periodic);
             timer.Start();
         }
@@ -285,7 +284,15 @@ namespace RalleRio
         #endregion
 
         #region Communication Methods
-        public void Dispose() => CommunicatorInterface.Dispose();
+        /// <summary>
+        /// Stops the refresh timer, so it no longer runs against the communicator or keeps this
+        /// controller alive, then disconnects.
+        /// </summary>
+        public void Dispose()
+        {
+            timer.Stop();
+            CommunicatorInterface.Dispose();
+        }
 
         /// <summary>
         /// Triggers a connect sequence
@@ -409,6 +416,8 @@ namespace RalleRio
             // gives 3000 ms between samples.
             int _millSec = secInterval < 1 ? 1000 : secInterval * 1000;
             DataLogInProgress = true;
+            // Each session starts a new buffer, so its file begins with the header.
+            lock (csv) csv.Clear();
             AxisRef r = AxisRef.A;
             // A character outside A to L leaves r at AxisRef.A, so those entries log axis A's
             // position while the header still names the given character.
@@ -466,7 +475,7 @@ namespace RalleRio
                         // axis; later entries are a timestamp followed by the position.
                         if (csv.Length == 0) format = string.Format(string.Format(" Axis {0} Position: ",axis));
                         else format = string.Format(string.Format("{0}:  {1}",DateTime.Now,CommunicatorInterface.PropertyList[r].Statuses.Pos));
-                        csv.AppendLine(format);
+                        lock (csv) csv.AppendLine(format);
                     }
                     Thread.Sleep(_millSec);
                 }
@@ -486,7 +495,7 @@ namespace RalleRio
             {
                 File.WriteAllText(logPath,string.Empty);
             }
-            File.WriteAllText(logPath, csv.ToString());
+            lock (csv) File.WriteAllText(logPath, csv.ToString());
         }
         #endregion
 
@@ -535,14 +544,17 @@ namespace RalleRio
         public void StartSLowLogProcess(int milliSecInterval)
         {
             SlowLogInProgress = true;
+            // Each session starts a new buffer, so the file holds only its own records.
+            lock (SlowLoggerBuf) SlowLoggerBuf.Clear();
             SlowLoggerEnable(true);
             Task task = new Task(() =>
             {
                 while (SlowLogInProgress)
                 {
-                    // Packet size is re-read each pass, and a failed query makes it -1. That
-                    // leaves the inner loop with no iterations, so every record becomes null.
-                    SlowLoggerPacketSize =  GetSlowLoggerStatus(1);
+                    // Packet size is re-read each pass. A failed query (-1) keeps the last size
+                    // read, so no record is built from no fields.
+                    int packetSize = GetSlowLoggerStatus(1);
+                    if (packetSize > 0) SlowLoggerPacketSize = packetSize;
                     var logStr = UploadSlowLoggerData();
                     // Assumed reply layout is a record count first, then count times
                     // SlowLoggerPacketSize comma-separated fields. For example, count 2 with
@@ -566,7 +578,7 @@ namespace RalleRio
                                 if (j != SlowLoggerPacketSize - 1)
                                     str = str + ",";
                             }
-                            SlowLoggerBuf.Add(str);
+                            lock (SlowLoggerBuf) SlowLoggerBuf.Add(str);
                         }
                     }
                     // Intervals under 50 ms mean no sleep at all, not a shorter sleep.
@@ -582,9 +594,9 @@ namespace RalleRio
             StringBuilder csv = new StringBuilder();
             string logPath = pathOfLogFile!= null? pathOfLogFile : @"c:\Temp\logger.csv";
             SlowLoggerEnable(false);
-            // Busy-waits with no delay or timeout until status 3 reads 0. A failed query returns
-            // -1, which also keeps the loop spinning.
-            while (GetSlowLoggerStatus(3) != 0)
+            // Busy-waits with no delay until status 3 reads 0. A failed query returns -1, which
+            // ends the wait as well, since the controller no longer answers.
+            while (GetSlowLoggerStatus(3) > 0)
             {
                 //wait
             }
@@ -593,15 +605,21 @@ namespace RalleRio
             // up the final samples first.
             SlowLogInProgress = false;
             // Status 4 gives the sample count the controller reports. Buffered records beyond that
-            // count are dropped before writing.
+            // count are dropped before writing; a failed query (-1) keeps them all. The polling
+            // task may still be adding, so the trim and the copy hold the buffer's lock.
             int logSampleCnt = GetSlowLoggerStatus(4);
-            if (SlowLoggerBuf.Count > logSampleCnt)
-            SlowLoggerBuf.RemoveRange(logSampleCnt, SlowLoggerBuf.Count - logSampleCnt);
+            List<string> records;
+            lock (SlowLoggerBuf)
+            {
+                if (logSampleCnt >= 0 && SlowLoggerBuf.Count > logSampleCnt)
+                SlowLoggerBuf.RemoveRange(logSampleCnt, SlowLoggerBuf.Count - logSampleCnt);
+                // A copy is taken so that the loop iterates a snapshot of the buffer.
+                records = SlowLoggerBuf.ToList();
+            }
             // The format string is applied first to the column names for the header and then to
             // each record's fields, so it has to supply its own line breaks.
             csv.Append(string.Format(format, logDataNames));
-            // A copy is taken so that the loop iterates a snapshot of the buffer.
-            foreach (var item in SlowLoggerBuf.ToList())
+            foreach (var item in records)
             {
                 string[] value = item.Split(',');
                 string line = string.Format(format, value);

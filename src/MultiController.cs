@@ -96,10 +96,11 @@ namespace RalleRio
             => MoveAbs(accel, speed, decel, new ISingleAxis[] { a, b, c, d, e, f }, new int[] { aPos, bPos, cPos, dPos, ePos, fPos });
 
         /// <summary>
-        /// Coordinated straight-line move. Speed and acceleration are split along the path
-        /// direction so all axes start and finish together, and the result is scaled down until no
-        /// axis exceeds its MaxVel or MaxAcc. Returns false, without commanding anything, when the
-        /// lengths differ or any axis has MotorOnStatus other than 1.
+        /// Coordinated straight-line move. Speed, acceleration and deceleration are split along the
+        /// path direction so all axes start and finish together, and the result is scaled down
+        /// until no axis exceeds its MaxVel or MaxAcc. Returns false, without commanding anything,
+        /// when the lengths differ or any axis has MotorOnStatus other than 1, and false when an
+        /// axis refuses its move.
         /// </summary>
         public static bool MoveAbs(int accel, int speed, int decel, ISingleAxis[] aryAxes, int[] aryTrg_Pos)
         {
@@ -177,9 +178,9 @@ namespace RalleRio
             //Assign the proportional speeds to axis
             for (int i = 0; i < aryTrg_Pos.Length; i++)
             {
-                // Speed keeps the sign of the delta, so an axis moving backward is given a
-                // negative speed. The cast truncates, so small products can round down to 0.
-                aryAxes[i].Speed = (int)((aryTrg_Pos[i] - aryAxisCurrPos[i]) * proportion);
+                // Speed is the magnitude, whichever way the axis moves. The cast truncates, and an
+                // axis whose share is below 1 still gets 1.
+                aryAxes[i].Speed = Math.Max(1, (int)Math.Abs((aryTrg_Pos[i] - aryAxisCurrPos[i]) * proportion));
             }
 
             //Same process for acceleration
@@ -190,22 +191,32 @@ namespace RalleRio
                 proportion2 = Math.Abs(proportion2 * (aryTrg_Pos[i] - aryAxisCurrPos[i])) <= aryAxisMaxAcc[i] ? proportion2 : (double)aryAxisMaxAcc[i] / Math.Abs(aryTrg_Pos[i] - aryAxisCurrPos[i]);
             }
 
+            //Same process for deceleration
+            double proportion3 = (distance == 0) ? 0 : decel / distance;
+
             for (int i = 0; i < aryTrg_Pos.Length; i++)
             {
-                aryAxes[i].Accel = aryAxes[i].Decel = (int)((aryTrg_Pos[i] - aryAxisCurrPos[i]) * proportion2);
+                proportion3 = Math.Abs(proportion3 * (aryTrg_Pos[i] - aryAxisCurrPos[i])) <= aryAxisMaxAcc[i] ? proportion3 : (double)aryAxisMaxAcc[i] / Math.Abs(aryTrg_Pos[i] - aryAxisCurrPos[i]);
+            }
+
+            for (int i = 0; i < aryTrg_Pos.Length; i++)
+            {
+                aryAxes[i].Accel = Math.Max(1, (int)Math.Abs((aryTrg_Pos[i] - aryAxisCurrPos[i]) * proportion2));
+                aryAxes[i].Decel = Math.Max(1, (int)Math.Abs((aryTrg_Pos[i] - aryAxisCurrPos[i]) * proportion3));
             }
 
 
             //Assign Move commands to Axis
+            bool result = true;
             for (int i = 0; i < aryTrg_Pos.Length; i++)
             {
                 // Moves are issued one axis at a time. Start is only as simultaneous as these
-                // calls allow, and true means the commands were sent, not that the motion
+                // calls allow, and true means every axis took its move, not that the motion
                 // finished.
-                aryAxes[i].MoveAbs(aryTrg_Pos[i]);
+                result &= aryAxes[i].MoveAbs(aryTrg_Pos[i]);
             }
 
-            return true;
+            return result;
         }
     }
 }

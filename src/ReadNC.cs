@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 
@@ -227,16 +228,16 @@ namespace RalleRio
                 tempZ = lineMessage.endzValue;
                 //获取F值
                 if (regexF.Match(listIn[i]).Value != "")
-                    lineMessage.fValue = Convert.ToDouble(regexF.Match(listIn[i]).Value.ToUpper().Replace("F", "").Trim());
+                    lineMessage.fValue = Convert.ToDouble(regexF.Match(listIn[i]).Value.ToUpper().Replace("F", "").Trim(), CultureInfo.InvariantCulture);
                 //获取S值
                 if (regexS.Match(listIn[i]).Value != "")
-                    lineMessage.sValue = Convert.ToDouble(regexS.Match(listIn[i]).Value.ToUpper().Replace("S", "").Trim());
+                    lineMessage.sValue = Convert.ToDouble(regexS.Match(listIn[i]).Value.ToUpper().Replace("S", "").Trim(), CultureInfo.InvariantCulture);
                 //获取I值
                 if (regexI.Match(listIn[i]).Value != "")
-                    lineMessage.iValue = Convert.ToDouble(regexI.Match(listIn[i]).Value.ToUpper().Replace("I", "").Trim());
+                    lineMessage.iValue = Convert.ToDouble(regexI.Match(listIn[i]).Value.ToUpper().Replace("I", "").Trim(), CultureInfo.InvariantCulture);
                 //获取J值
                 if (regexJ.Match(listIn[i]).Value != "")
-                    lineMessage.jValue = Convert.ToDouble(regexJ.Match(listIn[i]).Value.ToUpper().Replace("J", "").Trim());
+                    lineMessage.jValue = Convert.ToDouble(regexJ.Match(listIn[i]).Value.ToUpper().Replace("J", "").Trim(), CultureInfo.InvariantCulture);
                 // This adds the current lineMessage for each input line, including lines with no G
                 // or M code.
                 GcodeOut.Add(lineMessage);  //加入该行的参数        
@@ -256,7 +257,7 @@ namespace RalleRio
             lineMessage.startzValue = tempZ;
             if (regexX.Match(StringLine).Value != "")
             {
-                lineMessage.endxValue = startxValue + Convert.ToDouble(regexX.Match(StringLine).Value.ToUpper().Replace("X", "").Trim()) * resX;
+                lineMessage.endxValue = startxValue + Convert.ToDouble(regexX.Match(StringLine).Value.ToUpper().Replace("X", "").Trim(), CultureInfo.InvariantCulture) * resX;
             }
             else
             {
@@ -266,7 +267,7 @@ namespace RalleRio
             if (regexB.Match(StringLine).Value != "")
             {
                 // The B value is stored in the y start field but in endbValue for the end.
-                lineMessage.endbValue = startyValue + Convert.ToDouble(regexB.Match(StringLine).Value.ToUpper().Replace("B", "").Trim()) * resB;
+                lineMessage.endbValue = startyValue + Convert.ToDouble(regexB.Match(StringLine).Value.ToUpper().Replace("B", "").Trim(), CultureInfo.InvariantCulture) * resB;
             }
             else
             {
@@ -274,7 +275,7 @@ namespace RalleRio
             }
             if (regexZ.Match(StringLine).Value != "")
             {
-                lineMessage.endzValue = startzValue + Convert.ToDouble(regexZ.Match(StringLine).Value.ToUpper().Replace("Z", "").Trim()) * resZ;
+                lineMessage.endzValue = startzValue + Convert.ToDouble(regexZ.Match(StringLine).Value.ToUpper().Replace("Z", "").Trim(), CultureInfo.InvariantCulture) * resZ;
             }
             else
             {

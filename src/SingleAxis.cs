@@ -750,9 +750,8 @@ namespace RalleRio
                 // their current settings.
                 int[] MapEncoderList = this.MapEncoder;
                 int length = Math.Min(3, value.Length - 1);
-                // Copies value[1..3] into slots 1..3, the same 1-based slots the cache updates
-                // below read. A value array with fewer than 4 elements throws there, after the
-                // command has already been sent.
+                // Copies value[1..3] into slots 1..3. The cache updates below read the merged
+                // slots, so a shorter value array keeps the current settings of the slots it lacks.
                 Array.Copy(value, 1, MapEncoderList, 1, length);
                 // Slots 1..3 are sent as MapEncoder[1..3] in one multi-element command.
                 var queries = MapEncoderList.Skip(1).Select(x => x.ToString()).ToArray();
@@ -760,9 +759,9 @@ namespace RalleRio
                 // The cache is updated only when both the write and the status refresh succeed.
                 if (SendAndRecieveWrapped(CommandList.SetMapEncoder, queries) && AllStatUpdate())
                 {
-                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapEncoder1, value[1]);
-                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapEncoder2, value[2]);
-                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapEncoder3, value[3]);
+                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapEncoder1, MapEncoderList[1]);
+                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapEncoder2, MapEncoderList[2]);
+                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapEncoder3, MapEncoderList[3]);
                 }
             }
         }
@@ -787,9 +786,9 @@ namespace RalleRio
 
                 if (SendAndRecieveWrapped(CommandList.SetMapLength, queries) && AllStatUpdate())
                 {
-                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapLength1, value[1]);
-                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapLength2, value[2]);
-                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapLength3, value[3]);
+                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapLength1, MapLengthList[1]);
+                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapLength2, MapLengthList[2]);
+                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapLength3, MapLengthList[3]);
                 }
             }
         }
@@ -814,9 +813,9 @@ namespace RalleRio
 
                 if (SendAndRecieveWrapped(CommandList.SetMapPosGap, queries) && AllStatUpdate())
                 {
-                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapPosGap1, value[1]);
-                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapPosGap2, value[2]);
-                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapPosGap3, value[3]);
+                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapPosGap1, MapPosGapList[1]);
+                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapPosGap2, MapPosGapList[2]);
+                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapPosGap3, MapPosGapList[3]);
                 }
             }
         }
@@ -855,9 +854,9 @@ namespace RalleRio
 
                 if (SendAndRecieveWrapped(CommandList.SetMapStartPos, queries) && AllStatUpdate())
                 {
-                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapStartPos1, value[1]);
-                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapStartPos2, value[2]);
-                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapStartPos3, value[3]);
+                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapStartPos1, MapStartPosList[1]);
+                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapStartPos2, MapStartPosList[2]);
+                    this.CommunicatorInterface.PropertyList[this.Axis].SetErrMapSetting(eErrMapSetting.MapStartPos3, MapStartPosList[3]);
                 }
             }
         }
@@ -1943,10 +1942,9 @@ namespace RalleRio
                                      (decel != null ? string.Format("{0}Decel={1};", this.Axis.ToString(), decel) : "");
 
             result = SendAndRecieveWrapped(CommandList.MoveRel, distance, profileCommands);
+            // The cache takes the profile only when the controller took the move.
+            if (result) UpdateInternalMotionProfile(speed, accel, decel);
             result &= AllStatUpdate();
-            // The cache is updated even if the move failed, so it can show a profile the
-            // controller did not take.
-            result &= UpdateInternalMotionProfile(speed, accel, decel);
             
             return result;
         }
@@ -1961,8 +1959,8 @@ namespace RalleRio
 
             result = SendAndRecieveWrapped(CommandList.MoveRelRepetitive, distance, msDwellTime, profileCommands);
             this.CommunicatorInterface.PropertyList[this.Axis].SASettings[eAxisSetting.MotionMode] = 2;
+            if (result) UpdateInternalMotionProfile(speed, accel, decel);
             result &= AllStatUpdate();
-            result &= UpdateInternalMotionProfile(speed, accel, decel);
             
             return result;
         }
@@ -1979,12 +1977,12 @@ namespace RalleRio
                 MotionMode = 1;
 
             bool result = SendAndRecieveWrapped(CommandList.MoveAbs, position, profileCommands);
+            if (result) UpdateInternalMotionProfile(speed, accel, decel);
             // If bit 0 of the cached motion status is clear, an explicit MotionBegin is sent after
             // the move.
             if ((MotionStat & 0x01) != 1)
                 result &= SendAndRecieveWrapped(CommandList.MotionBegin);
             result &= AllStatUpdate();
-            UpdateInternalMotionProfile(speed, accel, decel);
 
             return result;
         }
@@ -1999,8 +1997,8 @@ namespace RalleRio
 
             result = SendAndRecieveWrapped(CommandList.MoveAbsRepetitive, position, msDwellTime, profileCommands);
             this.CommunicatorInterface.PropertyList[this.Axis].SASettings[eAxisSetting.MotionMode] = 2;
+            if (result) UpdateInternalMotionProfile(speed, accel, decel);
             result &= AllStatUpdate();
-            result &= UpdateInternalMotionProfile(speed, accel, decel);
 
             return result;
         }
@@ -2102,14 +2100,14 @@ namespace RalleRio
         }
 
         /// <summary>
-        /// Each setter sends the gain/Ki pair on its own, so a failure in either is silent and the
-        /// method always returns true.
+        /// Each setter sends the gain/Ki pair on its own and caches only what the controller took,
+        /// so true means both values now stand.
         /// </summary>
         public bool ForceCurr_SetCurrTunePI(int currGain, int currKi)
         {
             this.CurrGain = currGain;
             this.CurrKi = currKi;
-            return true;
+            return this.CurrGain == currGain && this.CurrKi == currKi;
         }
 
         /// <summary>

@@ -34,5 +34,15 @@ public class AxisTablesTests
         c.A.MapType = 2;
         Assert.Equal("5>2", Bulk(c, "AMapStartIndex;AMapType"));
         WaitFor(() => c.A.MapType == 2 && c.A.MapEncoder[3] == 33);
+
+        // A shorter array sets the slots it holds; the others keep their values.
+        c.A.MapEncoder = new[] { 0, 44, 55 };
+        c.A.MapLength = new[] { 0, 9 };
+        c.A.MapPosGap = new[] { 0, 1, 2 };
+        c.A.MapStartPos = new[] { 0, 8 };
+        Assert.Equal("44>55>33>9>0>1>2>0>8>6>7", Bulk(c, "AMapEncoder[1];AMapEncoder[2];AMapEncoder[3];AMapLength[1];AMapLength[2];" +
+            "AMapPosGap[1];AMapPosGap[2];AMapPosGap[3];AMapStartPos[1];AMapStartPos[2];AMapStartPos[3]"));
+        Assert.Equal(new[] { 0, 44, 55, 33 }, c.A.MapEncoder);
+        Assert.Equal(new[] { 0, 8, 6, 7 }, c.A.MapStartPos);
     }
 }

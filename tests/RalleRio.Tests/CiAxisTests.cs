@@ -43,12 +43,13 @@ public class CiAxisTests
         var c = Connected<AGM400>(36);
         var axis = c.C;
         Assert.True(axis.MotorOn());
-        axis.ConfigSplineBuffTimePositon(new[] { 0, 100, 100, 100 }, new[] { 0, 1000, 2500, 4000 });
-        axis.ConfigSplineModeEdgeModeSlopesCycleNum(3, 1, new[] { 0, 10, 20 }, 2);
+        Assert.False(axis.CalSplineMotionPositionCommand(3));
+        Assert.True(axis.ConfigSplineBuffTimePositon(new[] { 0, 100, 100, 100 }, new[] { 0, 1000, 2500, 4000 }), axis.ErrorMessage);
+        Assert.True(axis.ConfigSplineModeEdgeModeSlopesCycleNum(3, 1, new[] { 0, 10, 20 }, 2), axis.ErrorMessage);
         Assert.Equal("100>2500>4000>3>1>10>20>2",
             Bulk(c, "CBuffTime[2];CBuffPos[2];CBuffPos[3];CBuffSplineMod;CBuffEdgeMode;CBuffSlopes[1];CBuffSlopes[2];CBuffCycles"));
         Assert.Equal(0, axis.GetSplineMotionStatus(3));
-        axis.CalSplineMotionPositionCommand(3);
+        Assert.True(axis.CalSplineMotionPositionCommand(3), axis.ErrorMessage);
         Assert.Equal(1, axis.GetSplineMotionStatus(3));
         Assert.Equal(-1, axis.GetSplineMotionStatus(9));
 
@@ -56,5 +57,9 @@ public class CiAxisTests
         Assert.Equal(2, axis.GetSplineMotionStatus(3));
         Assert.True(c.UpdateInternalStatus());
         Assert.Equal(4000, axis.Pos);
+
+        // A table the controller did not take is reported.
+        Assert.True(c.Disconnect());
+        Assert.False(axis.ConfigSplineBuffTimePositon(new[] { 0, 100 }, new[] { 0, 10 }));
     }
 }

@@ -40,6 +40,12 @@ public class IOAndEventTests
         Assert.Equal("450", Raw(c, "AOpenLoopCurr"));
         Assert.Equal("1", Raw(c, "AOpenLoopOn"));
         Assert.Equal("300", Raw(c, "AAOutPort[1]"));
+
+        // Force mode's input setting reports whether the controller took it.
+        Assert.True(io.SetAnalogInputInCurrentForceMode(1, 3));
+        Assert.Equal("3", Raw(c, "AAInMode[1]"));
+        Assert.True(c.Disconnect());
+        Assert.False(io.SetAnalogInputInCurrentForceMode(2, 4));
     }
 
     // Job 17: the position-event nodes of every axis.

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using RalleRio;
 using Xunit;
 using static TestDevices;
@@ -55,6 +56,17 @@ public class LoggerTests
             Assert.All(lines.Skip(1), l => Assert.Contains(l, new[] { "-20,0", "700,0" }));
             Assert.Equal("-20,0", lines[1]);
             Assert.Equal("700,0", lines.Last());
+
+            // A second session writes only its own rows, and ends even when the controller no
+            // longer answers.
+            c.StartSLowLogProcess(50);
+            Thread.Sleep(200);
+            Assert.True(c.Disconnect());
+            Assert.True(Task.Run(() => c.StopSlowLogData(path, "{0},{1}\n", "PosB", "PosC")).Wait(5000));
+            lines = File.ReadAllLines(path);
+            Assert.Equal("PosB,PosC", lines[0]);
+            Assert.True(lines.Length >= 2, string.Join("|", lines));
+            Assert.All(lines.Skip(1), l => Assert.Equal("700,0", l));
         }
         finally
         {

@@ -27,9 +27,15 @@ public class MultiControllerTests
         Assert.True(c.UpdateInternalStatus());
         Assert.Equal(new[] { 330, 440 }, new[] { c.A.Pos, c.B.Pos });
 
+        // Backward moves get magnitudes, and a short move among long ones still gets at least 1.
+        Assert.True(MultiController.MoveAbs(10000, 100, 5000, c.A, -2670, c.B, 439));
+        Assert.Equal("99>1>9999>3>4999>1", Bulk(c, "ASpeed;BSpeed;AAccel;BAccel;ADecel;BDecel"));
+        Assert.True(c.UpdateInternalStatus());
+        Assert.Equal(new[] { -2670, 439 }, new[] { c.A.Pos, c.B.Pos });
+
         Assert.True(c.B.MotorOff());
         Assert.True(c.UpdateInternalStatus());
         Assert.False(MultiController.MoveAbs(10000, 1000, 10000, c.A, 0, c.B, 0));
-        Assert.Equal("330>440>60", Bulk(c, "APos;BPos;ASpeed"));
+        Assert.Equal("-2670>439>99", Bulk(c, "APos;BPos;ASpeed"));
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using RalleRio;
@@ -7,10 +8,15 @@ using Xunit;
 public class ReadNCTests
 {
     // Job 29: one LineMessage per program line, with its codes and end points scaled by the
-    // resolutions; a missing file gives false.
+    // resolutions; a missing file gives false. The file's decimal points hold under a culture
+    // that writes decimal commas.
     [Fact]
     public void AnalyzeLineGivesOneMessagePerProgramLine()
     {
+        var commas = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        commas.NumberFormat.NumberDecimalSeparator = ",";
+        commas.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = commas;
         string path = Path.Combine(Path.GetTempPath(), "readnc_" + System.Guid.NewGuid() + ".nc");
         File.WriteAllLines(path, new[] { "G90", "G01 X10 B5 Z1.5 F200", "; a comment", "", "G02 X20 B10 I5 J-2", "M30" });
         try
@@ -32,6 +38,7 @@ public class ReadNCTests
         }
         finally
         {
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             File.Delete(path);
         }
     }

@@ -87,9 +87,14 @@ public class SingleAxisTests
         File.WriteAllLines(path, new[] { "; homing steps of axis B", "HomingDef[1]=4", "HomingDef[2]=700", "HomingDef[11]=0" });
         Assert.True(b.SetPosition(500));
         Assert.True(b.Home(path), b.ErrorMessage);
-        File.Delete(path);
         Assert.Equal("4>700>0", Bulk(c, "BHomingDef[1];BHomingDef[2];BHomingDef[11]"));
         Assert.Equal(0, b.Pos);
+        // A file with no homing steps is refused, and the axis is not homed.
+        File.WriteAllLines(path, new[] { "; no steps" });
+        Assert.True(b.SetPosition(500));
+        Assert.False(b.Home(path));
+        File.Delete(path);
+        Assert.Equal("500", Raw(c, "BPos"));
 
         Assert.True(b.MotorOff());
         Assert.False(b.Home(true, false, 1000, 20000, 40000, 5, 2));
