@@ -13,6 +13,7 @@ public class ReadNCTests
     [Fact]
     public void AnalyzeLineGivesOneMessagePerProgramLine()
     {
+        var culture = CultureInfo.CurrentCulture;
         var commas = (CultureInfo)CultureInfo.InvariantCulture.Clone();
         commas.NumberFormat.NumberDecimalSeparator = ",";
         commas.NumberFormat.NumberGroupSeparator = ".";
@@ -38,7 +39,7 @@ public class ReadNCTests
         }
         finally
         {
-            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            CultureInfo.CurrentCulture = culture;
             File.Delete(path);
         }
     }
