@@ -220,14 +220,13 @@ namespace MiriLix
                             //xml已經在前面加載並且判斷了，這裡就在進行簡單的判斷就可以了
                             flag=mAGC300[AGC300_num].Connect(address[i]);
                             // correspondIndex and correspondindex are filled even when Connect
-                            // fails. Because they use Dictionary.Add keyed by controller number,
-                            // calling AG_Connect a second time without a successful AG_DisConnect
-                            // throws ArgumentException.
-                            correspondIndex.Add(i + 1, (AxisNumber)index[count -1]);
+                            // fails. They are set by controller number, so a retry after a failed
+                            // connect replaces the entries instead of adding them twice.
+                            correspondIndex[i + 1] = (AxisNumber)index[count -1];
                             // The three reads past the first axis assume the Axis line has at
                             // least three entries. A shorter line reads into the next controller's
                             // entries or past the end of the list.
-                            correspondindex.Add(i + 1, new int[3] { index[count - 1], index[count], index[count + 1] });
+                            correspondindex[i + 1] = new int[3] { index[count - 1], index[count], index[count + 1] };
                             if (flag)
                             {
                                 // Axis numbers must be unique across the whole file. A repeated
@@ -273,8 +272,8 @@ namespace MiriLix
                             mAGC301[AGC301_num] = new RalleRio.AGC301();
                             //xml已經在前面加載並且判斷了，這裡就在進行簡單的判斷就可以了
                             flag=mAGC301[AGC301_num].Connect(address[i]);
-                            correspondIndex.Add(i + 1, (AxisNumber)index[count -1 ]);
-                            correspondindex.Add(i + 1, new int[3] { index[count - 1], index[count], index[count + 1] });
+                            correspondIndex[i + 1] = (AxisNumber)index[count -1 ];
+                            correspondindex[i + 1] = new int[3] { index[count - 1], index[count], index[count + 1] };
                             if (flag)
                             {
 
@@ -306,10 +305,10 @@ namespace MiriLix
                             mAGD155[AGD155_num] = new RalleRio.AGD155();
                             //xml已經在前面加載並且判斷了，這裡就在進行簡單的判斷就可以了
                             flag = mAGD155[AGD155_num].Connect(address[i]);
-                            correspondIndex.Add(i + 1, (AxisNumber)index[count - 1]);
+                            correspondIndex[i + 1] = (AxisNumber)index[count - 1];
                             // The array holds one axis, so AG_AllAxisOn/Off by controller number
                             // touch only that axis.
-                            correspondindex.Add(i + 1, new int[1] { index[count - 1]});
+                            correspondindex[i + 1] = new int[1] { index[count - 1]};
                             if (flag)
                             {
                                 Axis_List.Add((AxisNumber)index[count - 1], mAGD155[AGD155_num].A);
@@ -331,8 +330,8 @@ namespace MiriLix
                             mAGM400[AGM400_num] = new RalleRio.AGM400();
                             //xml已經在前面加載並且判斷了，這裡就在進行簡單的判斷就可以了
                             flag = mAGM400[AGM400_num].Connect(address[i]);
-                            correspondIndex.Add(i + 1, (AxisNumber)index[count - 1]);
-                            correspondindex.Add(i + 1, new int[4] { index[count - 1], index[count], index[count+1] ,index[count+2]});
+                            correspondIndex[i + 1] = (AxisNumber)index[count - 1];
+                            correspondindex[i + 1] = new int[4] { index[count - 1], index[count], index[count+1] ,index[count+2]};
                             if (flag)
                             {
 
@@ -371,9 +370,9 @@ namespace MiriLix
                             mAGM800[AGM800_num] = new RalleRio.AGM800();
                             //xml已經在前面加載並且判斷了，這裡就在進行簡單的判斷就可以了
                             flag = mAGM800[AGM800_num].Connect(address[i]);
-                            correspondIndex.Add(i + 1, (AxisNumber)index[count - 1]);
-                            correspondindex.Add(i + 1, new int[8] { index[count - 1], index[count], index[count + 1], index[count + 2] ,
-                                index[count + 3], index[count +4], index[count + 5], index[count + 6]});
+                            correspondIndex[i + 1] = (AxisNumber)index[count - 1];
+                            correspondindex[i + 1] = new int[8] { index[count - 1], index[count], index[count + 1], index[count + 2] ,
+                                index[count + 3], index[count +4], index[count + 5], index[count + 6]};
                             if (flag)
                             {
                                 Axis_List.Add((AxisNumber)index[count - 1], mAGM800[AGM800_num].A);
@@ -455,9 +454,11 @@ namespace MiriLix
         public int AG_IsConnect(int ControllerIndex)
         {
             bool flag = false;
-            // ControllerIndex is the 1-based XML position. An unknown number, or a controller
-            // whose registration did not complete, throws KeyNotFoundException from these lookups
-            // rather than returning a code.
+            // ControllerIndex is the 1-based XML position. An unknown number throws
+            // KeyNotFoundException from these lookups rather than returning a code. A controller
+            // whose connect failed has no registered axes and is reported as not connected.
+            if (!Controller_List.ContainsKey(correspondIndex[ControllerIndex]))
+                return 2;
             if (Controller_List[correspondIndex[ControllerIndex]] == "AGC300")
             {
                 flag = mAGC300[Controller_Index[correspondIndex[ControllerIndex]]].IsConnected;
@@ -605,10 +606,13 @@ namespace MiriLix
                     axis_List.Clear();
                     correspondIndex.Clear();
                     correspondindex.Clear();
-                    // index and number are cleared, but address and type are not. The load flag
-                    // also stays set.
+                    // The whole configuration is dropped, so AG_Connect gives 2 until the file
+                    // is loaded again.
                     index.Clear();
                     number.Clear();
+                    address.Clear();
+                    type.Clear();
+                    ret = false;
                     AGC300_num = 0;
                     AGC301_num = 0;
                     AGD155_num = 0;
@@ -777,14 +781,12 @@ namespace MiriLix
         /// </returns>
         public int AG_AllAxisOff()
         {
-            // Axes are looked up by the keys 0 through Count-1. This only covers every axis when
-            // the configured axis numbers run contiguously from 0. Any other numbering throws
-            // KeyNotFoundException.
+            // Every registered axis is switched off, whatever its number.
             int i = 0;
             bool flag = false;
             for (int j = 0; j < Axis_List.Count; j++)
             {
-                flag = (Axis_List[(AxisNumber)j]).MotorOff();
+                flag = Axis_List.Values.ElementAt(j).MotorOff();
                 if (flag)
                 {
                     i++;
@@ -813,12 +815,12 @@ namespace MiriLix
         {
             // ControllerIndex is the 1-based XML position. The axis list comes from
             // correspondindex, which also exists for controllers that failed to connect. Those
-            // axes are not in Axis_List, so the lookup throws.
+            // axes are not in Axis_List and count as failures.
             int i = 0;
             bool flag = false;
             for (int j = 0; j < correspondindex[ControllerIndex].Length; j++)
             {
-                flag = (Axis_List[(AxisNumber)correspondindex[ControllerIndex][j]]).MotorOff();
+                flag = Axis_List.TryGetValue((AxisNumber)correspondindex[ControllerIndex][j], out RalleRio.ISingleAxis singleAxis) && singleAxis.MotorOff();
                 if (flag)
                 {
                     i++;
@@ -841,12 +843,12 @@ namespace MiriLix
         /// </returns>
         public int AG_AllAxisOn()
         {
-            // Same key rule as AG_AllAxisOff: axis numbers must be 0 through Count-1.
+            // Same as AG_AllAxisOff: every registered axis, whatever its number.
             int i = 0;
             bool flag = false;
             for (int j = 0; j < Axis_List.Count; j++)
             {
-                flag = (Axis_List[(AxisNumber)j]).MotorOn();
+                flag = Axis_List.Values.ElementAt(j).MotorOn();
                 if (flag)
                 {
                     i++;
@@ -875,7 +877,7 @@ namespace MiriLix
             bool flag = false;
             for (int j = 0; j < correspondindex[ControllerIndex].Length; j++)
             {
-                flag = (Axis_List[(AxisNumber)correspondindex[ControllerIndex][j]]).MotorOn();
+                flag = Axis_List.TryGetValue((AxisNumber)correspondindex[ControllerIndex][j], out RalleRio.ISingleAxis singleAxis) && singleAxis.MotorOn();
                 if (flag)
                 {
                     i++;
@@ -1649,19 +1651,19 @@ namespace MiriLix
         {
             int flag = 1;
             System.Int64[] bit1;
-            // Only as many bits as there are registered axes are examined. Higher bits are
-            // ignored.
+            // Only as many bits as there are configured axes are examined. Higher bits are
+            // ignored. A set bit for an axis whose controller is not connected counts as failed.
             getbit(mask, out bit1);
             System.Int64[] bit2;
             getbit(option, out bit2);
 
-            for (int i = 0; i < Axis_List.Count; i++)
+            for (int i = 0; i < index.Count; i++)
             {
                 // A set mask bit means Stop and takes precedence. The option bit leads to Abort
                 // only when the mask bit for that axis is clear.
                 if (bit1[i] == 1)
                 {
-                    bool j = Axis_List[(AxisNumber)index[i]].Stop();
+                    bool j = Axis_List.TryGetValue((AxisNumber)index[i], out RalleRio.ISingleAxis singleAxis) && singleAxis.Stop();
                     if (!j)
                     {
                         flag = 0;
@@ -1669,7 +1671,7 @@ namespace MiriLix
                 }
                 else if (bit2[i] == 1)
                 {
-                    bool j = Axis_List[(AxisNumber)index[i]].Abort();
+                    bool j = Axis_List.TryGetValue((AxisNumber)index[i], out RalleRio.ISingleAxis singleAxis) && singleAxis.Abort();
                     if (!j)
                     {
                         flag = 0;
@@ -1683,13 +1685,13 @@ namespace MiriLix
         }
 
         /// <summary>
-        /// Splits the value into one 0/1 entry per registered axis, least significant bit first,
+        /// Splits the value into one 0/1 entry per configured axis, least significant bit first,
         /// e.g. 6 with three axes gives {0, 1, 1}.
         /// </summary>
         public void getbit(Int64 mask, out System.Int64[] bit)
         {
-            bit = new long[Axis_List.Count];
-            for (int i = 0; i < Axis_List.Count; i++)
+            bit = new long[index.Count];
+            for (int i = 0; i < index.Count; i++)
             {
                 bit[i] = (mask >> i) & 1;
             }

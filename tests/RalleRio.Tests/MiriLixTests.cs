@@ -62,8 +62,25 @@ public class MiriLixTests
         Assert.Equal(1, lix.AG_Connect(out failure));
         Assert.Equal(new List<int> { 1 }, failure);
         Assert.Equal(0, lix.AG_IsConnect(2));
+        Assert.Equal(2, lix.AG_IsConnect(1));
         Assert.Equal(0, lix.AG_AxisOn(AxisNumber.Axis_4));
+        Assert.Equal(0, lix.AG_AllAxisOn());
+        Assert.Equal(1, lix.AG_AllAxisOff(1));
+        // Stop bits follow the file's axis order, the failed controller's axes included.
+        Assert.Equal(0, lix.AG_JogMode(AxisNumber.Axis_10));
+        Assert.Equal(1, lix.AG_StartJog(AxisNumber.Axis_10, 400, 0));
+        Assert.Equal(1, lix.AG_Stop(1 << 10, 0));
+        WaitFor(() => lix.AG_GetStatus(AxisNumber.Axis_10, out int status) == 1 && (status & 1) == 0);
+        Assert.Equal(0, lix.AG_Stop(1, 0));
         Assert.Equal(0, lix.AG_DisConnect(out failure));
+        Assert.Equal(2, lix.AG_Connect(out failure));
+
+        // No controller connects: a retry, with or without a disconnect between, reports it again.
+        Assert.Equal(0, lix.AG_AddController(ControllerFile(("127.0.9.30", "AGC300", "0,1,2"))));
+        Assert.Equal(1, lix.AG_Connect(out failure));
+        Assert.Equal(1, lix.AG_DisConnect(out failure));
+        Assert.Equal(1, lix.AG_Connect(out failure));
+        Assert.Equal(2, lix.AG_IsConnect(1));
     }
 
     // Job 9: CNC lines and arcs through the facade.
@@ -93,6 +110,9 @@ public class MiriLixTests
             Assert.Equal(1, lix.AG_ArcXY(AxisNumber.Axis_0, 40, 50, 0, 0, 1, 1000, 1000, 500, 0));
             Assert.Equal(1, lix.AG_CncBegin(AxisNumber.Axis_0));
             WaitFor(() => PrfPos(lix, AxisNumber.Axis_0) == 40 && PrfPos(lix, AxisNumber.Axis_1) == 50 && PrfPos(lix, AxisNumber.Axis_2) == 300);
+            Assert.Equal(1, lix.AG_LineXYZ(AxisNumber.Axis_0, 10, 20, 30, 1000, 1000, 500, 0));
+            Assert.Equal(1, lix.AG_CncBegin(AxisNumber.Axis_0));
+            WaitFor(() => PrfPos(lix, AxisNumber.Axis_0) == 10 && PrfPos(lix, AxisNumber.Axis_1) == 20 && PrfPos(lix, AxisNumber.Axis_2) == 30);
 
             Assert.Equal(0, lix.AG_LineXY(AxisNumber.Axis_3, 1, 2, 1000, 1000, 500, 0));
             Assert.Equal(0, lix.AG_CncBegin(AxisNumber.Axis_3));
