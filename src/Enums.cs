@@ -444,8 +444,7 @@ namespace RalleRio
 		/// </summary>
 		MaxVelJump = 15,
 		/// <summary>
-		/// This member has no summary. From the MaxVelJump note and the SetMaxAccelParams doc it
-		/// appears to be the per-axis accel limit segment.
+		/// Per-axis acceleration limit segment, set with SetMaxAccelParams.
 		/// </summary>
 		MaxAcc = 16,
 		/// <summary>
