@@ -14,7 +14,7 @@ namespace MiriLix
         /// <summary>
         /// 標誌加載XML文件是否成功
         /// </summary>
-        bool ret = false;
+        bool configLoaded = false;
 
         /// <summary>
         /// 對象列表
@@ -28,11 +28,11 @@ namespace MiriLix
         /// <summary>
         /// 標誌連接是否成功列表
         /// </summary>
-        static bool[] IsAGC300 = new bool[16];
-        static bool[] IsAGC301 = new bool[16];
-        static bool[] IsAGD155 = new bool[16];
-        static bool[] IsAGM400 = new bool[16];
-        static bool[] IsAGM800 = new bool[16];
+        static bool[] AGC300_Connected = new bool[16];
+        static bool[] AGC301_Connected = new bool[16];
+        static bool[] AGD155_Connected = new bool[16];
+        static bool[] AGM400_Connected = new bool[16];
+        static bool[] AGM800_Connected = new bool[16];
 
         /// <summary>
         /// 註冊軸列表
@@ -44,11 +44,11 @@ namespace MiriLix
         static System.Collections.Generic.Dictionary<AxisNumber, string> Controller_List = new System.Collections.Generic.Dictionary<AxisNumber, string>();
         static System.Collections.Generic.Dictionary<AxisNumber, int> Controller_Index = new System.Collections.Generic.Dictionary<AxisNumber, int>();
 
-        static System.Collections.Generic.Dictionary<AxisNumber, string> axis_List = new System.Collections.Generic.Dictionary<AxisNumber, string>();
+        static System.Collections.Generic.Dictionary<AxisNumber, string> axisLetter = new System.Collections.Generic.Dictionary<AxisNumber, string>();
 
 
-        static System.Collections.Generic.Dictionary<int, AxisNumber> correspondIndex = new System.Collections.Generic.Dictionary<int, AxisNumber>();
-        static System.Collections.Generic.Dictionary<int, int[]> correspondindex = new System.Collections.Generic.Dictionary<int, int[]>();
+        static System.Collections.Generic.Dictionary<int, AxisNumber> controllerFirstAxis = new System.Collections.Generic.Dictionary<int, AxisNumber>();
+        static System.Collections.Generic.Dictionary<int, int[]> controllerAxes = new System.Collections.Generic.Dictionary<int, int[]>();
 
         /// <summary>
         /// 用於運動控制器的物理地址
@@ -101,7 +101,7 @@ namespace MiriLix
         {
             // The flag is cleared before anything else, so a load that throws or returns early
             // leaves AG_Connect refusing with code 2 rather than reusing an older configuration.
-            ret = false;
+            configLoaded = false;
             // The four lists are rebuilt from scratch on every load, so loading a second file
             // replaces the first instead of appending to it.
             address.Clear();
@@ -158,15 +158,12 @@ namespace MiriLix
 
                 for (int i = 0; i < strs.Length; i++)
                 {
-                    bool t;
-                    int k;
                     // int.TryParse with default styles accepts surrounding spaces, so "0, 1, 2"
                     // parses. An empty entry, such as from "0,,2" or an empty element, fails and
                     // makes the whole load return 1.
-                    t = int.TryParse(strs[i], out k);
-                    if (t == true)
+                    if (int.TryParse(strs[i], out int axisNumber))
                     {
-                        index.Add(k);
+                        index.Add(axisNumber);
                     }
                     else
                         return 1;
@@ -177,7 +174,7 @@ namespace MiriLix
             // only result that arms AG_Connect.
             if (((address.Count == type.Count) && (type.Count == number.Count)))
             {
-                ret = true;
+                configLoaded = true;
                 return 0;
             }
             else
@@ -196,7 +193,7 @@ namespace MiriLix
             // that could not connect or have an unknown type.
             failure = new System.Collections.Generic.List<int>();
             bool flag = false;
-            if (ret == true)
+            if (configLoaded == true)
             {
                 for (int i = 0; i < address.Count; i++)
                 {
@@ -219,14 +216,14 @@ namespace MiriLix
                             mAGC300[AGC300_num] = new RalleRio.AGC300();
                             //xml已經在前面加載並且判斷了，這裡就在進行簡單的判斷就可以了
                             flag=mAGC300[AGC300_num].Connect(address[i]);
-                            // correspondIndex and correspondindex are filled even when Connect
+                            // controllerFirstAxis and controllerAxes are filled even when Connect
                             // fails. They are set by controller number, so a retry after a failed
                             // connect replaces the entries instead of adding them twice.
-                            correspondIndex[i + 1] = (AxisNumber)index[count -1];
+                            controllerFirstAxis[i + 1] = (AxisNumber)index[count -1];
                             // The three reads past the first axis assume the Axis line has at
                             // least three entries. A shorter line reads into the next controller's
                             // entries or past the end of the list.
-                            correspondindex[i + 1] = new int[3] { index[count - 1], index[count], index[count + 1] };
+                            controllerAxes[i + 1] = new int[3] { index[count - 1], index[count], index[count + 1] };
                             if (flag)
                             {
                                 // Axis numbers must be unique across the whole file. A repeated
@@ -249,15 +246,15 @@ namespace MiriLix
                                 Controller_Index.Add((AxisNumber)index[count - 1], AGC300_num);
                                 Controller_Index.Add((AxisNumber)index[count], AGC300_num);
                                 Controller_Index.Add((AxisNumber)index[count + 1], AGC300_num);
-                                // axis_List stores the letter the controller uses for the axis. It
+                                // axisLetter stores the letter the controller uses for the axis. It
                                 // becomes the prefix of command strings such as "BJerk".
-                                axis_List.Add((AxisNumber)index[count - 1], "A");
-                                axis_List.Add((AxisNumber)index[count], "B");
-                                axis_List.Add((AxisNumber)index[count + 1], "C");
+                                axisLetter.Add((AxisNumber)index[count - 1], "A");
+                                axisLetter.Add((AxisNumber)index[count], "B");
+                                axisLetter.Add((AxisNumber)index[count + 1], "C");
 
                                 // The counter advances only on success, so a failed controller's
                                 // slot is overwritten by the next controller of the same type.
-                                IsAGC300[AGC300_num] = flag;
+                                AGC300_Connected[AGC300_num] = flag;
                                 AGC300_num++;
                             }
                             else
@@ -272,8 +269,8 @@ namespace MiriLix
                             mAGC301[AGC301_num] = new RalleRio.AGC301();
                             //xml已經在前面加載並且判斷了，這裡就在進行簡單的判斷就可以了
                             flag=mAGC301[AGC301_num].Connect(address[i]);
-                            correspondIndex[i + 1] = (AxisNumber)index[count -1 ];
-                            correspondindex[i + 1] = new int[3] { index[count - 1], index[count], index[count + 1] };
+                            controllerFirstAxis[i + 1] = (AxisNumber)index[count -1 ];
+                            controllerAxes[i + 1] = new int[3] { index[count - 1], index[count], index[count + 1] };
                             if (flag)
                             {
 
@@ -288,11 +285,11 @@ namespace MiriLix
                                 Controller_Index.Add((AxisNumber)index[count - 1], AGC301_num);
                                 Controller_Index.Add((AxisNumber)index[count], AGC301_num);
                                 Controller_Index.Add((AxisNumber)index[count + 1], AGC301_num);
-                                axis_List.Add((AxisNumber)index[count - 1], "A");
-                                axis_List.Add((AxisNumber)index[count], "B");
-                                axis_List.Add((AxisNumber)index[count + 1], "C");
+                                axisLetter.Add((AxisNumber)index[count - 1], "A");
+                                axisLetter.Add((AxisNumber)index[count], "B");
+                                axisLetter.Add((AxisNumber)index[count + 1], "C");
 
-                                IsAGC301[AGC301_num] = flag;
+                                AGC301_Connected[AGC301_num] = flag;
                                 AGC301_num++;
                             }
                             else
@@ -305,19 +302,19 @@ namespace MiriLix
                             mAGD155[AGD155_num] = new RalleRio.AGD155();
                             //xml已經在前面加載並且判斷了，這裡就在進行簡單的判斷就可以了
                             flag = mAGD155[AGD155_num].Connect(address[i]);
-                            correspondIndex[i + 1] = (AxisNumber)index[count - 1];
+                            controllerFirstAxis[i + 1] = (AxisNumber)index[count - 1];
                             // The array holds one axis, so AG_AllAxisOn/Off by controller number
                             // touch only that axis.
-                            correspondindex[i + 1] = new int[1] { index[count - 1]};
+                            controllerAxes[i + 1] = new int[1] { index[count - 1]};
                             if (flag)
                             {
                                 Axis_List.Add((AxisNumber)index[count - 1], mAGD155[AGD155_num].A);
                                 IO_List.Add((AxisNumber)index[count -1], mAGD155[AGD155_num].IO);
                                 Controller_List.Add((AxisNumber)index[count - 1], "AGD155");
                                 Controller_Index.Add((AxisNumber)index[count - 1], AGD155_num);
-                                axis_List.Add((AxisNumber)index[count - 1], "A");
+                                axisLetter.Add((AxisNumber)index[count - 1], "A");
 
-                                IsAGD155[AGD155_num] = flag;
+                                AGD155_Connected[AGD155_num] = flag;
                                 AGD155_num++;
                             }
                             else
@@ -330,8 +327,8 @@ namespace MiriLix
                             mAGM400[AGM400_num] = new RalleRio.AGM400();
                             //xml已經在前面加載並且判斷了，這裡就在進行簡單的判斷就可以了
                             flag = mAGM400[AGM400_num].Connect(address[i]);
-                            correspondIndex[i + 1] = (AxisNumber)index[count - 1];
-                            correspondindex[i + 1] = new int[4] { index[count - 1], index[count], index[count+1] ,index[count+2]};
+                            controllerFirstAxis[i + 1] = (AxisNumber)index[count - 1];
+                            controllerAxes[i + 1] = new int[4] { index[count - 1], index[count], index[count+1] ,index[count+2]};
                             if (flag)
                             {
 
@@ -352,12 +349,12 @@ namespace MiriLix
                                 Controller_Index.Add((AxisNumber)index[count], AGM400_num);
                                 Controller_Index.Add((AxisNumber)index[count + 1], AGM400_num);
                                 Controller_Index.Add((AxisNumber)index[count + 2], AGM400_num);
-                                axis_List.Add((AxisNumber)index[count - 1], "A");
-                                axis_List.Add((AxisNumber)index[count], "B");
-                                axis_List.Add((AxisNumber)index[count + 1], "C");
-                                axis_List.Add((AxisNumber)index[count + 2], "D");
+                                axisLetter.Add((AxisNumber)index[count - 1], "A");
+                                axisLetter.Add((AxisNumber)index[count], "B");
+                                axisLetter.Add((AxisNumber)index[count + 1], "C");
+                                axisLetter.Add((AxisNumber)index[count + 2], "D");
 
-                                IsAGM400[AGM400_num] = flag;
+                                AGM400_Connected[AGM400_num] = flag;
                                 AGM400_num++;
                             }
                             else
@@ -370,8 +367,8 @@ namespace MiriLix
                             mAGM800[AGM800_num] = new RalleRio.AGM800();
                             //xml已經在前面加載並且判斷了，這裡就在進行簡單的判斷就可以了
                             flag = mAGM800[AGM800_num].Connect(address[i]);
-                            correspondIndex[i + 1] = (AxisNumber)index[count - 1];
-                            correspondindex[i + 1] = new int[8] { index[count - 1], index[count], index[count + 1], index[count + 2] ,
+                            controllerFirstAxis[i + 1] = (AxisNumber)index[count - 1];
+                            controllerAxes[i + 1] = new int[8] { index[count - 1], index[count], index[count + 1], index[count + 2] ,
                                 index[count + 3], index[count +4], index[count + 5], index[count + 6]};
                             if (flag)
                             {
@@ -408,16 +405,16 @@ namespace MiriLix
                                 Controller_Index.Add((AxisNumber)index[count + 4], AGM800_num);
                                 Controller_Index.Add((AxisNumber)index[count + 5], AGM800_num);
                                 Controller_Index.Add((AxisNumber)index[count + 6], AGM800_num);
-                                axis_List.Add((AxisNumber)index[count - 1], "A");
-                                axis_List.Add((AxisNumber)index[count], "B");
-                                axis_List.Add((AxisNumber)index[count + 1], "C");
-                                axis_List.Add((AxisNumber)index[count + 2], "D");
-                                axis_List.Add((AxisNumber)index[count + 3], "E");
-                                axis_List.Add((AxisNumber)index[count + 4], "F");
-                                axis_List.Add((AxisNumber)index[count + 5], "G");
-                                axis_List.Add((AxisNumber)index[count + 6], "H");
+                                axisLetter.Add((AxisNumber)index[count - 1], "A");
+                                axisLetter.Add((AxisNumber)index[count], "B");
+                                axisLetter.Add((AxisNumber)index[count + 1], "C");
+                                axisLetter.Add((AxisNumber)index[count + 2], "D");
+                                axisLetter.Add((AxisNumber)index[count + 3], "E");
+                                axisLetter.Add((AxisNumber)index[count + 4], "F");
+                                axisLetter.Add((AxisNumber)index[count + 5], "G");
+                                axisLetter.Add((AxisNumber)index[count + 6], "H");
 
-                                IsAGM800[AGM800_num] = flag;
+                                AGM800_Connected[AGM800_num] = flag;
                                 AGM800_num++;
                             }
                             else
@@ -457,43 +454,43 @@ namespace MiriLix
             // ControllerIndex is the 1-based XML position. An unknown number throws
             // KeyNotFoundException from these lookups rather than returning a code. A controller
             // whose connect failed has no registered axes and is reported as not connected.
-            if (!Controller_List.ContainsKey(correspondIndex[ControllerIndex]))
+            if (!Controller_List.ContainsKey(controllerFirstAxis[ControllerIndex]))
                 return 2;
-            if (Controller_List[correspondIndex[ControllerIndex]] == "AGC300")
+            if (Controller_List[controllerFirstAxis[ControllerIndex]] == "AGC300")
             {
-                flag = mAGC300[Controller_Index[correspondIndex[ControllerIndex]]].IsConnected;
+                flag = mAGC300[Controller_Index[controllerFirstAxis[ControllerIndex]]].IsConnected;
                 if (flag == true)
                 {
                     return 0;
                 }
             }
-            else if (Controller_List[correspondIndex[ControllerIndex]] == "AGC301")
+            else if (Controller_List[controllerFirstAxis[ControllerIndex]] == "AGC301")
             {
-                flag = mAGC301[Controller_Index[correspondIndex[ControllerIndex]]].IsConnected;
+                flag = mAGC301[Controller_Index[controllerFirstAxis[ControllerIndex]]].IsConnected;
                 if (flag == true)
                 {
                     return 0;
                 }
             }
-            else if (Controller_List[correspondIndex[ControllerIndex]] == "AGD155")
+            else if (Controller_List[controllerFirstAxis[ControllerIndex]] == "AGD155")
             {
-                flag = mAGD155[Controller_Index[correspondIndex[ControllerIndex]]].IsConnected;
+                flag = mAGD155[Controller_Index[controllerFirstAxis[ControllerIndex]]].IsConnected;
                 if (flag == true)
                 {
                     return 0;
                 }
             }
-            else if (Controller_List[correspondIndex[ControllerIndex]] == "AGM400")
+            else if (Controller_List[controllerFirstAxis[ControllerIndex]] == "AGM400")
             {
-                flag = mAGM400[Controller_Index[correspondIndex[ControllerIndex]]].IsConnected;
+                flag = mAGM400[Controller_Index[controllerFirstAxis[ControllerIndex]]].IsConnected;
                 if (flag == true)
                 {
                     return 0;
                 }
             }
-            else if (Controller_List[correspondIndex[ControllerIndex]] == "AGM800")
+            else if (Controller_List[controllerFirstAxis[ControllerIndex]] == "AGM800")
             {
-                flag = mAGM800[Controller_Index[correspondIndex[ControllerIndex]]].IsConnected;
+                flag = mAGM800[Controller_Index[controllerFirstAxis[ControllerIndex]]].IsConnected;
                 if (flag == true)
                 {
                     return 0;
@@ -530,7 +527,7 @@ namespace MiriLix
                         failure.Add(i + 1);
                     }
                     else
-                        IsAGC300[i] = false;
+                        AGC300_Connected[i] = false;
                 }
             }
 
@@ -544,7 +541,7 @@ namespace MiriLix
                         failure.Add(i + 1);
                     }
                     else
-                        IsAGC301[i] = false;
+                        AGC301_Connected[i] = false;
                 }
             }
 
@@ -558,7 +555,7 @@ namespace MiriLix
                         failure.Add(i + 1);
                     }
                     else
-                        IsAGD155[i] = false;
+                        AGD155_Connected[i] = false;
                 }
             }
 
@@ -572,7 +569,7 @@ namespace MiriLix
                         failure.Add(i + 1);
                     }
                     else
-                        IsAGM400[i] = false;
+                        AGM400_Connected[i] = false;
                 }
             }
 
@@ -586,7 +583,7 @@ namespace MiriLix
                         failure.Add(i + 1);
                     }
                     else
-                        IsAGM800[i] = false;
+                        AGM800_Connected[i] = false;
                 }
             }
             // Registrations and counters are reset only when every disconnect succeeded. After a
@@ -603,16 +600,16 @@ namespace MiriLix
                     Group_List.Clear();
                     Controller_List.Clear();
                     Controller_Index.Clear();  
-                    axis_List.Clear();
-                    correspondIndex.Clear();
-                    correspondindex.Clear();
+                    axisLetter.Clear();
+                    controllerFirstAxis.Clear();
+                    controllerAxes.Clear();
                     // The whole configuration is dropped, so AG_Connect gives 2 until the file
                     // is loaded again.
                     index.Clear();
                     number.Clear();
                     address.Clear();
                     type.Clear();
-                    ret = false;
+                    configLoaded = false;
                     AGC300_num = 0;
                     AGC301_num = 0;
                     AGD155_num = 0;
@@ -814,19 +811,19 @@ namespace MiriLix
         public int AG_AllAxisOff(int ControllerIndex)
         {
             // ControllerIndex is the 1-based XML position. The axis list comes from
-            // correspondindex, which also exists for controllers that failed to connect. Those
+            // controllerAxes, which also exists for controllers that failed to connect. Those
             // axes are not in Axis_List and count as failures.
             int i = 0;
             bool flag = false;
-            for (int j = 0; j < correspondindex[ControllerIndex].Length; j++)
+            for (int j = 0; j < controllerAxes[ControllerIndex].Length; j++)
             {
-                flag = Axis_List.TryGetValue((AxisNumber)correspondindex[ControllerIndex][j], out RalleRio.ISingleAxis singleAxis) && singleAxis.MotorOff();
+                flag = Axis_List.TryGetValue((AxisNumber)controllerAxes[ControllerIndex][j], out RalleRio.ISingleAxis singleAxis) && singleAxis.MotorOff();
                 if (flag)
                 {
                     i++;
                 }
             }
-            if (i == correspondindex[ControllerIndex].Length)
+            if (i == controllerAxes[ControllerIndex].Length)
             {
                 return 0;
             }
@@ -875,15 +872,15 @@ namespace MiriLix
             // Same per-controller lookup as AG_AllAxisOff(int), switching the servos on instead.
             int i = 0;
             bool flag = false;
-            for (int j = 0; j < correspondindex[ControllerIndex].Length; j++)
+            for (int j = 0; j < controllerAxes[ControllerIndex].Length; j++)
             {
-                flag = Axis_List.TryGetValue((AxisNumber)correspondindex[ControllerIndex][j], out RalleRio.ISingleAxis singleAxis) && singleAxis.MotorOn();
+                flag = Axis_List.TryGetValue((AxisNumber)controllerAxes[ControllerIndex][j], out RalleRio.ISingleAxis singleAxis) && singleAxis.MotorOn();
                 if (flag)
                 {
                     i++;
                 }
             }
-            if (i == correspondindex[ControllerIndex].Length)
+            if (i == controllerAxes[ControllerIndex].Length)
             {
                 return 0;
             }
@@ -907,7 +904,7 @@ namespace MiriLix
             {
                 // The assignment expression yields the constant 0 that was written, not a value
                 // read back from the controller. Success is 0 and an unknown axis is 11.
-                return Axis_List[axis].MotionMode = 0;
+                return Axis_List[axis].MotionMode = (int)RalleRio.MotionModeEnum.JOG;
             }
             else
                 return 11;
@@ -936,35 +933,35 @@ namespace MiriLix
                     // The command is the axis letter plus "Jerk=value", e.g. axis B with smooth 5
                     // sends "BJerk=5". The reply is not checked, so 1 is returned whatever the
                     // controller answers.
-                    mAGC300[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk={0}", jogPrm.smooth), out str);
+                    mAGC300[Controller_Index[axis]].SendCommandString(string.Format(axisLetter[axis] + "Jerk={0}", jogPrm.smooth), out str);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGC301")
                 {
                     SetJogPrm(axis, jogPrm);
                     string str;
-                    mAGC301[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk={0}", jogPrm.smooth), out str);
+                    mAGC301[Controller_Index[axis]].SendCommandString(string.Format(axisLetter[axis] + "Jerk={0}", jogPrm.smooth), out str);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGD155")
                 {
                     SetJogPrm(axis, jogPrm);
                     string str;
-                    mAGD155[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk={0}", jogPrm.smooth), out str);
+                    mAGD155[Controller_Index[axis]].SendCommandString(string.Format(axisLetter[axis] + "Jerk={0}", jogPrm.smooth), out str);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGM400")
                 {
                     SetJogPrm(axis, jogPrm);
                     string str;
-                    mAGM400[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk={0}", jogPrm.smooth), out str);
+                    mAGM400[Controller_Index[axis]].SendCommandString(string.Format(axisLetter[axis] + "Jerk={0}", jogPrm.smooth), out str);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGM800")
                 {
                     SetJogPrm(axis, jogPrm);
                     string str;
-                    mAGM800[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk={0}", jogPrm.smooth), out str);
+                    mAGM800[Controller_Index[axis]].SendCommandString(string.Format(axisLetter[axis] + "Jerk={0}", jogPrm.smooth), out str);
                     return 1;
                 }
 
@@ -1007,50 +1004,40 @@ namespace MiriLix
                     string str;
                     // Sending the axis letter plus "Jerk" with no "=" queries the value, e.g.
                     // "BJerk". A reply that does not parse as an integer leaves smooth at 0.
-                    mAGC300[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk"), out str);
-                    int k;
-                    int.TryParse(str, out k);
-                    jogPrm.smooth = k;
+                    mAGC300[Controller_Index[axis]].SendCommandString(axisLetter[axis] + "Jerk", out str);
+                    int.TryParse(str, out jogPrm.smooth);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGC301")
                 {
                     GetJogPrm(axis, out jogPrm);
                     string str;
-                    mAGC301[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk"), out str);
-                    int k;
-                    int.TryParse(str, out k);
-                    jogPrm.smooth = k;
+                    mAGC301[Controller_Index[axis]].SendCommandString(axisLetter[axis] + "Jerk", out str);
+                    int.TryParse(str, out jogPrm.smooth);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGD155")
                 {
                     GetJogPrm(axis, out jogPrm);
                     string str;
-                    mAGD155[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk"), out str);
-                    int k;
-                    int.TryParse(str, out k);
-                    jogPrm.smooth = k;
+                    mAGD155[Controller_Index[axis]].SendCommandString(axisLetter[axis] + "Jerk", out str);
+                    int.TryParse(str, out jogPrm.smooth);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGM400")
                 {
                     GetJogPrm(axis, out jogPrm);
                     string str;
-                    mAGM400[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk"), out str);
-                    int k;
-                    int.TryParse(str, out k);
-                    jogPrm.smooth = k;
+                    mAGM400[Controller_Index[axis]].SendCommandString(axisLetter[axis] + "Jerk", out str);
+                    int.TryParse(str, out jogPrm.smooth);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGM800")
                 {
                     GetJogPrm(axis, out jogPrm);
                     string str;
-                    mAGM800[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk"), out str);
-                    int k;
-                    int.TryParse(str, out k);
-                    jogPrm.smooth = k;
+                    mAGM800[Controller_Index[axis]].SendCommandString(axisLetter[axis] + "Jerk", out str);
+                    int.TryParse(str, out jogPrm.smooth);
                     return 1;
                 }
             }
@@ -1149,7 +1136,7 @@ namespace MiriLix
             {
                 // Returns the assigned 1, unlike AG_JogMode, where success is 0. An unknown axis
                 // here gives 0.
-                return Axis_List[axis].MotionMode = 1;
+                return Axis_List[axis].MotionMode = (int)RalleRio.MotionModeEnum.PTP;
             }
             else
                 return 0;
@@ -1175,35 +1162,35 @@ namespace MiriLix
                 {
                     SetPtpPrm(axis, ptpPrm);
                     string str;
-                    mAGC300[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk={0}", ptpPrm.smooth), out str);
+                    mAGC300[Controller_Index[axis]].SendCommandString(string.Format(axisLetter[axis] + "Jerk={0}", ptpPrm.smooth), out str);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGC301")
                 {
                     SetPtpPrm(axis, ptpPrm);
                     string str;
-                    mAGC301[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk={0}", ptpPrm.smooth), out str);
+                    mAGC301[Controller_Index[axis]].SendCommandString(string.Format(axisLetter[axis] + "Jerk={0}", ptpPrm.smooth), out str);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGD155")
                 {
                     SetPtpPrm(axis, ptpPrm);
                     string str;
-                    mAGD155[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk={0}", ptpPrm.smooth), out str);
+                    mAGD155[Controller_Index[axis]].SendCommandString(string.Format(axisLetter[axis] + "Jerk={0}", ptpPrm.smooth), out str);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGM400")
                 {
                     SetPtpPrm(axis, ptpPrm);
                     string str;
-                    mAGM400[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk={0}", ptpPrm.smooth), out str);
+                    mAGM400[Controller_Index[axis]].SendCommandString(string.Format(axisLetter[axis] + "Jerk={0}", ptpPrm.smooth), out str);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGM800")
                 {
                     SetPtpPrm(axis, ptpPrm);
                     string str;
-                    mAGM800[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk={0}", ptpPrm.smooth), out str);
+                    mAGM800[Controller_Index[axis]].SendCommandString(string.Format(axisLetter[axis] + "Jerk={0}", ptpPrm.smooth), out str);
                     return 1;
                 }
 
@@ -1239,50 +1226,40 @@ namespace MiriLix
                 {
                     GetPtpPrm(axis, out ptpPrm);
                     string str;
-                    mAGC300[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk"), out str);
-                    int k;
-                    int.TryParse(str, out k);
-                    ptpPrm.smooth = k;
+                    mAGC300[Controller_Index[axis]].SendCommandString(axisLetter[axis] + "Jerk", out str);
+                    int.TryParse(str, out ptpPrm.smooth);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGC301")
                 {
                     GetPtpPrm(axis, out ptpPrm);
                     string str;
-                    mAGC301[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk"), out str);
-                    int k;
-                    int.TryParse(str, out k);
-                    ptpPrm.smooth = k;
+                    mAGC301[Controller_Index[axis]].SendCommandString(axisLetter[axis] + "Jerk", out str);
+                    int.TryParse(str, out ptpPrm.smooth);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGD155")
                 {
                     GetPtpPrm(axis, out ptpPrm);
                     string str;
-                    mAGD155[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk"), out str);
-                    int k;
-                    int.TryParse(str, out k);
-                    ptpPrm.smooth = k;
+                    mAGD155[Controller_Index[axis]].SendCommandString(axisLetter[axis] + "Jerk", out str);
+                    int.TryParse(str, out ptpPrm.smooth);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGM400")
                 {
                     GetPtpPrm(axis, out ptpPrm);
                     string str;
-                    mAGM400[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk"), out str);
-                    int k;
-                    int.TryParse(str, out k);
-                    ptpPrm.smooth = k;
+                    mAGM400[Controller_Index[axis]].SendCommandString(axisLetter[axis] + "Jerk", out str);
+                    int.TryParse(str, out ptpPrm.smooth);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGM800")
                 {
                     GetPtpPrm(axis, out ptpPrm);
                     string str;
-                    mAGM800[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "Jerk"), out str);
-                    int k;
-                    int.TryParse(str, out k);
-                    ptpPrm.smooth = k;
+                    mAGM800[Controller_Index[axis]].SendCommandString(axisLetter[axis] + "Jerk", out str);
+                    int.TryParse(str, out ptpPrm.smooth);
                     return 1;
                 }
             }
@@ -1385,7 +1362,7 @@ namespace MiriLix
             if (Axis_List.ContainsKey(axis))
             {
                 // Returns the assigned constant 2 on success and 11 for an unknown axis.
-                return Axis_List[axis].MotionMode = 2;
+                return Axis_List[axis].MotionMode = (int)RalleRio.MotionModeEnum.PTP_REP;
             }
             else
                 return 11;
@@ -1409,45 +1386,35 @@ namespace MiriLix
                     string str;
                     // Queries "<letter>RptWait", e.g. "ARptWait". An unparsable reply still
                     // returns 1 with time 0.
-                    mAGC300[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "RptWait"), out str);
-                    int k;
-                    int.TryParse(str, out k);
-                    time = k;
+                    mAGC300[Controller_Index[axis]].SendCommandString(axisLetter[axis] + "RptWait", out str);
+                    int.TryParse(str, out time);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGC301")
                 {
                     string str;
-                    mAGC301[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "RptWait"), out str);
-                    int k;
-                    int.TryParse(str, out k);
-                    time = k;
+                    mAGC301[Controller_Index[axis]].SendCommandString(axisLetter[axis] + "RptWait", out str);
+                    int.TryParse(str, out time);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGD155")                {
                     string str;
-                    mAGD155[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "RptWait"), out str);
-                    int k;
-                    int.TryParse(str, out k);
-                    time = k;
+                    mAGD155[Controller_Index[axis]].SendCommandString(axisLetter[axis] + "RptWait", out str);
+                    int.TryParse(str, out time);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGM400")
                 {
                     string str;
-                    mAGM400[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "RptWait"), out str);
-                    int k;
-                    int.TryParse(str, out k);
-                    time = k;
+                    mAGM400[Controller_Index[axis]].SendCommandString(axisLetter[axis] + "RptWait", out str);
+                    int.TryParse(str, out time);
                     return 1;
                 }
                 if (Controller_List[axis] == "AGM800")
                 {
                     string str;
-                    mAGM800[Controller_Index[axis]].SendCommandString(string.Format(axis_List[axis] + "RptWait"), out str);
-                    int k;
-                    int.TryParse(str, out k);
-                    time = k;
+                    mAGM800[Controller_Index[axis]].SendCommandString(axisLetter[axis] + "RptWait", out str);
+                    int.TryParse(str, out time);
                     return 1;
                 }
             }
@@ -1536,35 +1503,35 @@ namespace MiriLix
                 if (Controller_List[axis] == "AGC300")
                 {
                     string str;
-                    mAGC300[Controller_Index[axis]].SendCommandString(string.Format("ClearErr"), out str);
+                    mAGC300[Controller_Index[axis]].SendCommandString("ClearErr", out str);
 
                     return 1;
                 }
                 if (Controller_List[axis] == "AGC301")
                 {
                     string str;
-                    mAGC301[Controller_Index[axis]].SendCommandString(string.Format("ClearErr"), out str);
+                    mAGC301[Controller_Index[axis]].SendCommandString("ClearErr", out str);
 
                     return 1;
                 }
                 if (Controller_List[axis] == "AGD155")
                 {
                     string str;
-                    mAGD155[Controller_Index[axis]].SendCommandString(string.Format("ClearErr"), out str);
+                    mAGD155[Controller_Index[axis]].SendCommandString("ClearErr", out str);
 
                     return 1;
                 }
                 if (Controller_List[axis] == "AGM400")
                 {
                     string str;
-                    mAGM400[Controller_Index[axis]].SendCommandString(string.Format("ClearErr"), out str);
+                    mAGM400[Controller_Index[axis]].SendCommandString("ClearErr", out str);
 
                     return 1;
                 }
                 if (Controller_List[axis] == "AGM800")
                 {
                     string str;
-                    mAGM800[Controller_Index[axis]].SendCommandString(string.Format("ClearErr"), out str);
+                    mAGM800[Controller_Index[axis]].SendCommandString("ClearErr", out str);
 
                     return 1;
                 }
@@ -2082,35 +2049,35 @@ namespace MiriLix
                 if (Controller_List[axis] == "AGC300")
                 {
                     string str;
-                    mAGC300[Controller_Index[axis]].SendCommandString(string.Format("CNCAStepMode=1"), out str);
+                    mAGC300[Controller_Index[axis]].SendCommandString("CNCAStepMode=1", out str);
 
                     return 1;
                 }
                 if (Controller_List[axis] == "AGC301")
                 {
                     string str;
-                    mAGC301[Controller_Index[axis]].SendCommandString(string.Format("CNCAStepMode=1"), out str);
+                    mAGC301[Controller_Index[axis]].SendCommandString("CNCAStepMode=1", out str);
 
                     return 1;
                 }
                 if (Controller_List[axis] == "AGD155")
                 {
                     string str;
-                    mAGD155[Controller_Index[axis]].SendCommandString(string.Format("CNCAStepMode=1"), out str);
+                    mAGD155[Controller_Index[axis]].SendCommandString("CNCAStepMode=1", out str);
 
                     return 1;
                 }
                 if (Controller_List[axis] == "AGM400")
                 {
                     string str;
-                    mAGM400[Controller_Index[axis]].SendCommandString(string.Format("CNCAStepMode=1"), out str);
+                    mAGM400[Controller_Index[axis]].SendCommandString("CNCAStepMode=1", out str);
 
                     return 1;
                 }
                 if (Controller_List[axis] == "AGM800")
                 {
                     string str;
-                    mAGM800[Controller_Index[axis]].SendCommandString(string.Format("CNCAStepMode=1"), out str);
+                    mAGM800[Controller_Index[axis]].SendCommandString("CNCAStepMode=1", out str);
 
                     return 1;
                 }
