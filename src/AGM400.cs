@@ -38,14 +38,13 @@ namespace RalleRio
             D = new CiSingleAxis(AxisRef.D, CommunicatorInterface);
             E = new CiSingleAxis(AxisRef.E, CommunicatorInterface);
             F = new CiSingleAxis(AxisRef.F, CommunicatorInterface);
-            // The cast stores each axis as an ISingleAxis so AxisList holds one common type across
-            // all models.
-            AxisList.Add(AxisRef.A, (ISingleAxis)A);
-            AxisList.Add(AxisRef.B, (ISingleAxis)B);
-            AxisList.Add(AxisRef.C, (ISingleAxis)C);
-            AxisList.Add(AxisRef.D, (ISingleAxis)D);
-            AxisList.Add(AxisRef.E, (ISingleAxis)E);
-            AxisList.Add(AxisRef.F, (ISingleAxis)F);
+            // AxisList holds each axis as an ISingleAxis, the one common type across all models.
+            AxisList.Add(AxisRef.A, A);
+            AxisList.Add(AxisRef.B, B);
+            AxisList.Add(AxisRef.C, C);
+            AxisList.Add(AxisRef.D, D);
+            AxisList.Add(AxisRef.E, E);
+            AxisList.Add(AxisRef.F, F);
 
             // There is one IO module per axis letter, A to F, each keyed like its axis.
             IO_A = new CiIOModule(AxisRef.A, CommunicatorInterface);
@@ -54,17 +53,17 @@ namespace RalleRio
             IO_D = new CiIOModule(AxisRef.D, CommunicatorInterface);
             IO_E = new CiIOModule(AxisRef.E, CommunicatorInterface);
             IO_F = new CiIOModule(AxisRef.F, CommunicatorInterface);
-            // IOList takes IIOModule, so each Ci module is cast the same way as the axes.
-            IOList.Add(AxisRef.A, (IIOModule)IO_A);
-            IOList.Add(AxisRef.B, (IIOModule)IO_B);
-            IOList.Add(AxisRef.C, (IIOModule)IO_C);
-            IOList.Add(AxisRef.D, (IIOModule)IO_D);
-            IOList.Add(AxisRef.E, (IIOModule)IO_E);
-            IOList.Add(AxisRef.F, (IIOModule)IO_F);
+            // IOList holds each Ci module as an IIOModule, keyed the same way as the axes.
+            IOList.Add(AxisRef.A, IO_A);
+            IOList.Add(AxisRef.B, IO_B);
+            IOList.Add(AxisRef.C, IO_C);
+            IOList.Add(AxisRef.D, IO_D);
+            IOList.Add(AxisRef.E, IO_E);
+            IOList.Add(AxisRef.F, IO_F);
 
-            // The group axis is keyed by AxisRef.A and cast to IGroupAxis for GroupList.
+            // The group axis is keyed by AxisRef.A in GroupList.
             Group = new CiGroupAxis(CommunicatorInterface);
-            GroupList.Add(AxisRef.A, (IGroupAxis)Group);
+            GroupList.Add(AxisRef.A, Group);
             PositionEvent_A = new PositionEvent(AxisRef.A, CommunicatorInterface);
             PositionEvent_B = new PositionEvent(AxisRef.B, CommunicatorInterface);
             PositionEvent_C = new PositionEvent(AxisRef.C, CommunicatorInterface);
@@ -95,12 +94,12 @@ namespace RalleRio
             D = new CiSingleAxis(AxisRef.D, CommunicatorInterface);
             E = new CiSingleAxis(AxisRef.E, CommunicatorInterface);
             F = new CiSingleAxis(AxisRef.F, CommunicatorInterface);
-            AxisList.Add(AxisRef.A, (ISingleAxis)A);
-            AxisList.Add(AxisRef.B, (ISingleAxis)B);
-            AxisList.Add(AxisRef.C, (ISingleAxis)C);
-            AxisList.Add(AxisRef.D, (ISingleAxis)D);
-            AxisList.Add(AxisRef.E, (ISingleAxis)E);
-            AxisList.Add(AxisRef.F, (ISingleAxis)F);
+            AxisList.Add(AxisRef.A, A);
+            AxisList.Add(AxisRef.B, B);
+            AxisList.Add(AxisRef.C, C);
+            AxisList.Add(AxisRef.D, D);
+            AxisList.Add(AxisRef.E, E);
+            AxisList.Add(AxisRef.F, F);
 
             IO_A = new CiIOModule(AxisRef.A, CommunicatorInterface);
             IO_B = new CiIOModule(AxisRef.B, CommunicatorInterface);
@@ -108,14 +107,14 @@ namespace RalleRio
             IO_D = new CiIOModule(AxisRef.D, CommunicatorInterface);
             IO_E = new CiIOModule(AxisRef.E, CommunicatorInterface);
             IO_F = new CiIOModule(AxisRef.F, CommunicatorInterface);
-            IOList.Add(AxisRef.A, (IIOModule)IO_A);
-            IOList.Add(AxisRef.B, (IIOModule)IO_B);
-            IOList.Add(AxisRef.C, (IIOModule)IO_C);
-            IOList.Add(AxisRef.D, (IIOModule)IO_D);
-            IOList.Add(AxisRef.E, (IIOModule)IO_E);
-            IOList.Add(AxisRef.F, (IIOModule)IO_F);
+            IOList.Add(AxisRef.A, IO_A);
+            IOList.Add(AxisRef.B, IO_B);
+            IOList.Add(AxisRef.C, IO_C);
+            IOList.Add(AxisRef.D, IO_D);
+            IOList.Add(AxisRef.E, IO_E);
+            IOList.Add(AxisRef.F, IO_F);
             Group = new CiGroupAxis(CommunicatorInterface);
-            GroupList.Add(AxisRef.A, (IGroupAxis)Group);
+            GroupList.Add(AxisRef.A, Group);
             PositionEvent_A = new PositionEvent(AxisRef.A, CommunicatorInterface);
             PositionEvent_B = new PositionEvent(AxisRef.B, CommunicatorInterface);
             PositionEvent_C = new PositionEvent(AxisRef.C, CommunicatorInterface);

@@ -63,16 +63,16 @@ namespace RalleRio
             F = new CiSingleAxis(AxisRef.F, CommunicatorInterface);
             G = new CiSingleAxis(AxisRef.G, CommunicatorInterface);
             H = new CiSingleAxis(AxisRef.H, CommunicatorInterface);
-            // Each axis is cast to ISingleAxis for AxisList and keyed by its own letter, A to H,
+            // Each axis goes into AxisList keyed by its own letter, A to H,
             // once each.
-            AxisList.Add(AxisRef.A, (ISingleAxis)A);
-            AxisList.Add(AxisRef.B, (ISingleAxis)B);
-            AxisList.Add(AxisRef.C, (ISingleAxis)C);
-            AxisList.Add(AxisRef.D, (ISingleAxis)D);
-            AxisList.Add(AxisRef.E, (ISingleAxis)E);
-            AxisList.Add(AxisRef.F, (ISingleAxis)F);
-            AxisList.Add(AxisRef.G, (ISingleAxis)G);
-            AxisList.Add(AxisRef.H, (ISingleAxis)H);
+            AxisList.Add(AxisRef.A, A);
+            AxisList.Add(AxisRef.B, B);
+            AxisList.Add(AxisRef.C, C);
+            AxisList.Add(AxisRef.D, D);
+            AxisList.Add(AxisRef.E, E);
+            AxisList.Add(AxisRef.F, F);
+            AxisList.Add(AxisRef.G, G);
+            AxisList.Add(AxisRef.H, H);
 
             IO_A = new CiIOModule(AxisRef.A, CommunicatorInterface);
             IO_B = new CiIOModule(AxisRef.B, CommunicatorInterface);
@@ -87,20 +87,20 @@ namespace RalleRio
             IO_K = new CiIOModule(AxisRef.K, CommunicatorInterface);
             IO_L = new CiIOModule(AxisRef.L, CommunicatorInterface);
 
-            // Each IO module is cast to IIOModule and keyed by its own letter, with no key
+            // Each IO module is keyed by its own letter, with no key
             // repeated.
-            IOList.Add(AxisRef.A, (IIOModule)IO_A);
-            IOList.Add(AxisRef.B, (IIOModule)IO_B);
-            IOList.Add(AxisRef.C, (IIOModule)IO_C);
-            IOList.Add(AxisRef.D, (IIOModule)IO_D);
-            IOList.Add(AxisRef.E, (IIOModule)IO_E);
-            IOList.Add(AxisRef.F, (IIOModule)IO_F);
-            IOList.Add(AxisRef.G, (IIOModule)IO_G);
-            IOList.Add(AxisRef.H, (IIOModule)IO_H);
-            IOList.Add(AxisRef.I, (IIOModule)IO_I);
-            IOList.Add(AxisRef.J, (IIOModule)IO_J);
-            IOList.Add(AxisRef.K, (IIOModule)IO_K);
-            IOList.Add(AxisRef.L, (IIOModule)IO_L);
+            IOList.Add(AxisRef.A, IO_A);
+            IOList.Add(AxisRef.B, IO_B);
+            IOList.Add(AxisRef.C, IO_C);
+            IOList.Add(AxisRef.D, IO_D);
+            IOList.Add(AxisRef.E, IO_E);
+            IOList.Add(AxisRef.F, IO_F);
+            IOList.Add(AxisRef.G, IO_G);
+            IOList.Add(AxisRef.H, IO_H);
+            IOList.Add(AxisRef.I, IO_I);
+            IOList.Add(AxisRef.J, IO_J);
+            IOList.Add(AxisRef.K, IO_K);
+            IOList.Add(AxisRef.L, IO_L);
 
             // There is one vector per axis letter, A to H, each keyed like the matching axis.
             Vector_A = new Vector(AxisRef.A, CommunicatorInterface);
@@ -111,7 +111,7 @@ namespace RalleRio
             Vector_F = new Vector(AxisRef.F, CommunicatorInterface);
             Vector_G = new Vector(AxisRef.G, CommunicatorInterface);
             Vector_H = new Vector(AxisRef.H, CommunicatorInterface);
-            // VectorList takes the IVector fields directly, with no cast.
+            // VectorList takes the IVector fields directly.
             VectorList.Add(AxisRef.A, Vector_A);
             VectorList.Add(AxisRef.B, Vector_B);
             VectorList.Add(AxisRef.C, Vector_C);
@@ -123,7 +123,7 @@ namespace RalleRio
 
             // The single group axis is registered under AxisRef.A.
             Group = new CiGroupAxis(CommunicatorInterface);
-            GroupList.Add(AxisRef.A, (IGroupAxis)Group);
+            GroupList.Add(AxisRef.A, Group);
             PositionEvent_A = new PositionEvent(AxisRef.A, CommunicatorInterface);
             PositionEvent_B = new PositionEvent(AxisRef.B, CommunicatorInterface);
             PositionEvent_C = new PositionEvent(AxisRef.C, CommunicatorInterface);
@@ -159,14 +159,14 @@ namespace RalleRio
             F = new CiSingleAxis(AxisRef.F, CommunicatorInterface);
             G = new CiSingleAxis(AxisRef.G, CommunicatorInterface);
             H = new CiSingleAxis(AxisRef.H, CommunicatorInterface);
-            AxisList.Add(AxisRef.A, (ISingleAxis)A);
-            AxisList.Add(AxisRef.B, (ISingleAxis)B);
-            AxisList.Add(AxisRef.C, (ISingleAxis)C);
-            AxisList.Add(AxisRef.D, (ISingleAxis)D);
-            AxisList.Add(AxisRef.E, (ISingleAxis)E);
-            AxisList.Add(AxisRef.F, (ISingleAxis)F);
-            AxisList.Add(AxisRef.G, (ISingleAxis)G);
-            AxisList.Add(AxisRef.H, (ISingleAxis)H);
+            AxisList.Add(AxisRef.A, A);
+            AxisList.Add(AxisRef.B, B);
+            AxisList.Add(AxisRef.C, C);
+            AxisList.Add(AxisRef.D, D);
+            AxisList.Add(AxisRef.E, E);
+            AxisList.Add(AxisRef.F, F);
+            AxisList.Add(AxisRef.G, G);
+            AxisList.Add(AxisRef.H, H);
 
             // The IO modules go up to L here too, four past the last axis letter.
             IO_A = new CiIOModule(AxisRef.A, CommunicatorInterface);
@@ -182,18 +182,18 @@ namespace RalleRio
             IO_K = new CiIOModule(AxisRef.K, CommunicatorInterface);
             IO_L = new CiIOModule(AxisRef.L, CommunicatorInterface);
 
-            IOList.Add(AxisRef.A, (IIOModule)IO_A);
-            IOList.Add(AxisRef.B, (IIOModule)IO_B);
-            IOList.Add(AxisRef.C, (IIOModule)IO_C);
-            IOList.Add(AxisRef.D, (IIOModule)IO_D);
-            IOList.Add(AxisRef.E, (IIOModule)IO_E);
-            IOList.Add(AxisRef.F, (IIOModule)IO_F);
-            IOList.Add(AxisRef.G, (IIOModule)IO_G);
-            IOList.Add(AxisRef.H, (IIOModule)IO_H);
-            IOList.Add(AxisRef.I, (IIOModule)IO_I);
-            IOList.Add(AxisRef.J, (IIOModule)IO_J);
-            IOList.Add(AxisRef.K, (IIOModule)IO_K);
-            IOList.Add(AxisRef.L, (IIOModule)IO_L);
+            IOList.Add(AxisRef.A, IO_A);
+            IOList.Add(AxisRef.B, IO_B);
+            IOList.Add(AxisRef.C, IO_C);
+            IOList.Add(AxisRef.D, IO_D);
+            IOList.Add(AxisRef.E, IO_E);
+            IOList.Add(AxisRef.F, IO_F);
+            IOList.Add(AxisRef.G, IO_G);
+            IOList.Add(AxisRef.H, IO_H);
+            IOList.Add(AxisRef.I, IO_I);
+            IOList.Add(AxisRef.J, IO_J);
+            IOList.Add(AxisRef.K, IO_K);
+            IOList.Add(AxisRef.L, IO_L);
             // The vectors use the letters A to H, matching the axes.
             Vector_A = new Vector(AxisRef.A, CommunicatorInterface);
             Vector_B = new Vector(AxisRef.B, CommunicatorInterface);
@@ -213,7 +213,7 @@ namespace RalleRio
             VectorList.Add(AxisRef.H, Vector_H);
 
             Group = new CiGroupAxis(CommunicatorInterface);
-            GroupList.Add(AxisRef.A, (IGroupAxis)Group);
+            GroupList.Add(AxisRef.A, Group);
             PositionEvent_A = new PositionEvent(AxisRef.A, CommunicatorInterface);
             PositionEvent_B = new PositionEvent(AxisRef.B, CommunicatorInterface);
             PositionEvent_C = new PositionEvent(AxisRef.C, CommunicatorInterface);

@@ -105,29 +105,27 @@ namespace RalleRio
 
             foreach (var item in AxisList)
             {
-                // Each collection value is cast to INode, so every registered entry must also
-                // implement INode or the cast throws here.
-                NodeList.Add((INode)item.Value);
+                NodeList.Add(item.Value);
             }
 
             foreach (var item in IOList)
             {
-                NodeList.Add((INode)item.Value);
+                NodeList.Add(item.Value);
             }
 
             foreach (var item in PositionEventList)
             {
-                NodeList.Add((INode)item.Value);
+                NodeList.Add(item.Value);
             }
             
             foreach (var item in GroupList)
             {
-                NodeList.Add((INode)item.Value);
+                NodeList.Add(item.Value);
             }
 
             foreach (var item in VectorList)
             {
-                NodeList.Add((INode)item.Value);
+                NodeList.Add(item.Value);
             }
         }
 
@@ -414,50 +412,50 @@ namespace RalleRio
         {
             // Interval is in whole seconds; any value below 1 becomes 1000 ms. For example, 3
             // gives 3000 ms between samples.
-            int _millSec = secInterval < 1 ? 1000 : secInterval * 1000;
+            int intervalMs = secInterval < 1 ? 1000 : secInterval * 1000;
             DataLogInProgress = true;
             // Each session starts a new buffer, so its file begins with the header.
             lock (csv) csv.Clear();
-            AxisRef r = AxisRef.A;
-            // A character outside A to L leaves r at AxisRef.A, so those entries log axis A's
+            AxisRef logAxis = AxisRef.A;
+            // A character outside A to L leaves logAxis at AxisRef.A, so those entries log axis A's
             // position while the header still names the given character.
             switch (axis)
             {
                 case 'A':
-                    r = AxisRef.A;
+                    logAxis = AxisRef.A;
                     break;
                 case 'B':
-                    r = AxisRef.B;
+                    logAxis = AxisRef.B;
                     break;
                 case 'C':
-                    r = AxisRef.C;
+                    logAxis = AxisRef.C;
                     break;
                 case 'D':
-                    r = AxisRef.D;
+                    logAxis = AxisRef.D;
                     break;
                 case 'E':
-                    r = AxisRef.E;
+                    logAxis = AxisRef.E;
                     break;
                 case 'F':
-                    r = AxisRef.F;
+                    logAxis = AxisRef.F;
                     break;
                 case 'G':
-                    r = AxisRef.G;
+                    logAxis = AxisRef.G;
                     break;
                 case 'H':
-                    r = AxisRef.H;
+                    logAxis = AxisRef.H;
                     break;
                 case 'I':
-                    r = AxisRef.I;
+                    logAxis = AxisRef.I;
                     break;
                 case 'J':
-                    r = AxisRef.J;
+                    logAxis = AxisRef.J;
                     break;
                 case 'K':
-                    r = AxisRef.K;
+                    logAxis = AxisRef.K;
                     break;
                 case 'L':
-                    r = AxisRef.L;
+                    logAxis = AxisRef.L;
                     break;
                 default:
                     break;
@@ -470,14 +468,14 @@ namespace RalleRio
                     // task just sleeps until stopped.
                     if (keyword.Contains("Pos"))
                     {
-                        string format;
+                        string line;
                         // The first entry written while the buffer is empty is a header naming the
                         // axis; later entries are a timestamp followed by the position.
-                        if (csv.Length == 0) format = string.Format(string.Format(" Axis {0} Position: ",axis));
-                        else format = string.Format(string.Format("{0}:  {1}",DateTime.Now,CommunicatorInterface.PropertyList[r].Statuses.Pos));
-                        lock (csv) csv.AppendLine(format);
+                        if (csv.Length == 0) line = string.Format(" Axis {0} Position: ",axis);
+                        else line = string.Format("{0}:  {1}",DateTime.Now,CommunicatorInterface.PropertyList[logAxis].Statuses.Pos);
+                        lock (csv) csv.AppendLine(line);
                     }
-                    Thread.Sleep(_millSec);
+                    Thread.Sleep(intervalMs);
                 }
             });
             task.Start();
@@ -591,7 +589,7 @@ namespace RalleRio
 
         public void StopSlowLogData(string pathOfLogFile, string format, params string[] logDataNames)
         {
-            StringBuilder csv = new StringBuilder();
+            StringBuilder fileText = new StringBuilder();
             string logPath = pathOfLogFile!= null? pathOfLogFile : @"c:\Temp\logger.csv";
             SlowLoggerEnable(false);
             // Busy-waits with no delay until status 3 reads 0. A failed query returns -1, which
@@ -618,24 +616,22 @@ namespace RalleRio
             }
             // The format string is applied first to the column names for the header and then to
             // each record's fields, so it has to supply its own line breaks.
-            csv.Append(string.Format(format, logDataNames));
+            fileText.Append(string.Format(format, logDataNames));
             foreach (var item in records)
             {
                 string[] value = item.Split(',');
-                string line = string.Format(format, value);
-                csv.Append(line);
+                fileText.Append(string.Format(format, value));
             }
             if (File.Exists(logPath))
             {
                 File.WriteAllText(logPath, string.Empty);
             }
-            File.WriteAllText(logPath, csv.ToString());
+            File.WriteAllText(logPath, fileText.ToString());
         }
         #endregion
 
         #region Read NC code
         private List<string> readNCList = new List<string>();
-        private List<string> readNCList1 = new List<string>();
 
         /// <summary>
         /// Analyze NC line
@@ -650,12 +646,10 @@ namespace RalleRio
             {
                 //Clear the variables
                 readNCList.Clear();
-                readNCList1.Clear();
                 ReadNC.Instance.SetResParam(resx, resb, resz);
-                // readNCList is filled through ref, and the returned list, not readNCList, is what
-                // gets analyzed.
-                readNCList1 = ReadNC.Instance.ReadGcodeFile(ref readNCList, path);
-                ReadNC.Instance.AnalyzeLine(readNCList1, ref arrayList);
+                // ReadGcodeFile adds the file's lines to readNCList and returns that same list.
+                ReadNC.Instance.ReadGcodeFile(ref readNCList, path);
+                ReadNC.Instance.AnalyzeLine(readNCList, ref arrayList);
                 return true;
             }
             catch (Exception)
