@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading;
 using System.IO;
 using AAComm;
@@ -170,15 +169,15 @@ namespace RalleRio
                     // nothing and fails. The reader is closed however the block is left.
                     case CommandList.HomeSequeceFromFile:
                     {
-                        object[] SendBuilder = new object[600];
+                        object[] lines = new object[600];
 
                         using StreamReader sr = new StreamReader((string)inData.Value[0]);
-                        string tmp = sr.ReadLine();
-                        while (tmp != null && !tmp.StartsWith("HomingDef"))
+                        string line = sr.ReadLine();
+                        while (line != null && !line.StartsWith("HomingDef"))
                         {
-                            tmp = sr.ReadLine();
+                            line = sr.ReadLine();
                         }
-                        if (tmp == null)
+                        if (line == null)
                         {
                             outData.ErrorString = "No HomingDef line in " + inData.Value[0];
                             CommandString = string.Empty;
@@ -189,10 +188,10 @@ namespace RalleRio
                         // of 1 to x-1, so both loops must keep the same start.
                         int x = 1;
 
-                        while (tmp != null)
+                        while (line != null)
                         {
-                            SendBuilder[x] = inData.Axis.ToString() + tmp + ";";
-                            tmp = sr.ReadLine();
+                            lines[x] = inData.Axis.ToString() + line + ";";
+                            line = sr.ReadLine();
                             x = x + 1;
                         }
 
@@ -201,7 +200,7 @@ namespace RalleRio
                         string commandMsg = string.Empty;
                         for (int i = 1; i < x; i++)
                         {
-                            commandMsg += SendBuilder[i];
+                            commandMsg += lines[i];
                         }
 
                         commandMsg = commandMsg + inData.Axis.ToString() + "HomingOn=1;";
@@ -225,19 +224,19 @@ namespace RalleRio
                         // Slot 0 holds the axis and slots 1 onwards hold the request values. The
                         // templates in CommandDirectory use {0} for the axis and {1}, {2}, and so
                         // on for the values.
-                        object[] commandMessage = new object[600];
-                        commandMessage[0] = inData.Axis;
+                        object[] formatArgs = new object[600];
+                        formatArgs[0] = inData.Axis;
                         for (int i = 0; i < inData.Value.Length; i++)
-                            commandMessage[i + 1] = inData.Value[i];
+                            formatArgs[i + 1] = inData.Value[i];
 
                         // This command's template uses {6} for the negated {1}. If Value[0] is
                         // 500, slot 6 becomes -500. This overwrites whatever Value[5] placed in
                         // slot 6.
                         if (inData.MsgCommand == CommandList.HomeToLimitThenIndex)
                         {
-                            commandMessage[6] = -1 * Convert.ToInt32(commandMessage[1]);
+                            formatArgs[6] = -1 * Convert.ToInt32(formatArgs[1]);
                         }
-                        string buildMsgIn = string.Format(CommandDirectory.list[inData.MsgCommand].Value, commandMessage);
+                        string buildMsgIn = string.Format(CommandDirectory.list[inData.MsgCommand].Value, formatArgs);
 
                         // The template is formatted first and then expanded, because the expansion
                         // looks for fully formatted entries such as "ADInMode[1]".
@@ -270,9 +269,8 @@ namespace RalleRio
             if (MsgCommand == CommandList.GetAllSettingsDIOCiMaster ||
                                MsgCommand == CommandList.GetAllSettingsDIOAG300)
             {
-                string builder = null;
-                string builderX = null;
-                string builderY = null;
+                string dInModes = null;
+                string dOutModes = null;
                 string buildMsg = buildMsgIn;
                 string strBuildMsg = null;
 
@@ -281,25 +279,22 @@ namespace RalleRio
                 // count of 0 or 1 adds nothing.
                 for (int m = 1; m < PropertyList[axis].NumOfDIn; m++)
                 {
-                    string s = string.Format("{0}DInMode[{1}];", axis, m + 1);
-                    builder = builder + s;
+                    dInModes += string.Format("{0}DInMode[{1}];", axis, m + 1);
                 }
 
                 for (int n = 1; n < PropertyList[axis].NumOfDOut; n++)
                 {
-                    string sX = string.Format("{0}DOutMode[{1}];", axis, n + 1);
-                    builderX = builderX + sX;
+                    dOutModes += string.Format("{0}DOutMode[{1}];", axis, n + 1);
                 }
 
                 string[] buildMsgArray = buildMsg.Split(';');
-                int buildMsgAarrayCount = buildMsgArray.Count();
                 // The added channels go straight after the channel-1 entry. That keeps the reply
                 // values for all DInMode channels in one run, which ParseDIOSettings reads as one
                 // block.
                 int ind = Array.IndexOf(buildMsgArray, string.Format("{0}DInMode[1]", axis));
-                buildMsgArray[ind] = buildMsgArray[ind] + ";" + builder;
+                buildMsgArray[ind] = buildMsgArray[ind] + ";" + dInModes;
                 ind = Array.IndexOf(buildMsgArray, string.Format("{0}DOutMode[1]", axis));
-                buildMsgArray[ind] = buildMsgArray[ind] + ";" + builderX;
+                buildMsgArray[ind] = buildMsgArray[ind] + ";" + dOutModes;
 
                 // DInLogHigh is only asked for when the axis reports high inputs. ParseDIOSettings
                 // reads that extra trailing value under the same condition, so the two checks must
@@ -326,47 +321,38 @@ namespace RalleRio
             else if (MsgCommand == CommandList.GetAllSettingsAIOCiMaster ||
                 MsgCommand == CommandList.GetAllSettingsAIOAG300)
             {
-                string builder1 = null;
-                string builder2 = null;
+                string aInModes = null;
+                string aInOffsets = null;
 
-                string builder3 = null;
-                string builder4 = null;
+                string aInGains = null;
+                string aInFilts = null;
 
-                string builder5 = null;
-                string builder6 = null;
+                string aInDeadBands = null;
+                string aOutModes = null;
 
-                string builder7 = null;
-                string builder8 = null;
+                string aOutOffsets = null;
+                string aOutShifts = null;
 
-                string builder9 = null;
+                string aOutPorts = null;
                 string buildMsg = buildMsgIn;
 
                 // Both loops add channels 2 to N, because channel 1 is already in the template.
                 // With NumOfAIn = 3, each input query is followed by its [2] and [3] forms.
                 for (int m = 1; m < PropertyList[axis].NumOfAIn; m++)
                 {
-                    string s = string.Format("{0}AInMode[{1}];", axis, m + 1);
-                    builder1 = builder1 + s;
-                    string s1 = string.Format("{0}AInOffset[{1}];", axis, m + 1);
-                    builder2 = builder2 + s1;
-                    string s2 = string.Format("{0}AInGain[{1}];", axis, m + 1);
-                    builder3 = builder3 + s2;
-                    string s3 = string.Format("{0}AInFilt[{1}];", axis, m + 1);
-                    builder4 = builder4 + s3;
-                    string s4 = string.Format("{0}AInDB[{1}];", axis, m + 1);
-                    builder5 = builder5 + s4;
+                    aInModes += string.Format("{0}AInMode[{1}];", axis, m + 1);
+                    aInOffsets += string.Format("{0}AInOffset[{1}];", axis, m + 1);
+                    aInGains += string.Format("{0}AInGain[{1}];", axis, m + 1);
+                    aInFilts += string.Format("{0}AInFilt[{1}];", axis, m + 1);
+                    aInDeadBands += string.Format("{0}AInDB[{1}];", axis, m + 1);
                 }
 
                 for (int n = 1; n < PropertyList[axis].NumOfAOut; n++)
                 {
-                    string sX = string.Format("{0}AOutMode[{1}];", axis, n + 1);
-                    builder6 = builder6 + sX;
-                    string sX1 = string.Format("{0}AOutOffset[{1}];", axis, n + 1);
-                    builder7 = builder7 + sX1;
-                    string sX2 = string.Format("{0}AOutShifts[{1}];", axis, n + 1);
-                    builder8 = builder8 + sX2;
-                    string sX3 = string.Format("{0}AOutPort[{1}];", axis, n + 1);
-                    builder9 = builder9 + sX3;
+                    aOutModes += string.Format("{0}AOutMode[{1}];", axis, n + 1);
+                    aOutOffsets += string.Format("{0}AOutOffset[{1}];", axis, n + 1);
+                    aOutShifts += string.Format("{0}AOutShifts[{1}];", axis, n + 1);
+                    aOutPorts += string.Format("{0}AOutPort[{1}];", axis, n + 1);
                 }
 
                 // The AIO template is taken to hold exactly nine ';'-separated queries in this
@@ -374,15 +360,15 @@ namespace RalleRio
                 // AOutShifts, AOutPort. Each one gets its extra channels added straight after it.
                 // ParseAIOSettings expects the reply values in that same order.
                 string[] buildMsgArray = buildMsg.Split(';');
-                buildMsgArray[0] = buildMsgArray[0] + ";" + builder1;
-                buildMsgArray[1] = buildMsgArray[1] + ";" + builder2;
-                buildMsgArray[2] = buildMsgArray[2] + ";" + builder3;
-                buildMsgArray[3] = buildMsgArray[3] + ";" + builder4;
-                buildMsgArray[4] = buildMsgArray[4] + ";" + builder5;
-                buildMsgArray[5] = buildMsgArray[5] + ";" + builder6;
-                buildMsgArray[6] = buildMsgArray[6] + ";" + builder7;
-                buildMsgArray[7] = buildMsgArray[7] + ";" + builder8;
-                buildMsgArray[8] = buildMsgArray[8] + ";" + builder9;
+                buildMsgArray[0] = buildMsgArray[0] + ";" + aInModes;
+                buildMsgArray[1] = buildMsgArray[1] + ";" + aInOffsets;
+                buildMsgArray[2] = buildMsgArray[2] + ";" + aInGains;
+                buildMsgArray[3] = buildMsgArray[3] + ";" + aInFilts;
+                buildMsgArray[4] = buildMsgArray[4] + ";" + aInDeadBands;
+                buildMsgArray[5] = buildMsgArray[5] + ";" + aOutModes;
+                buildMsgArray[6] = buildMsgArray[6] + ";" + aOutOffsets;
+                buildMsgArray[7] = buildMsgArray[7] + ";" + aOutShifts;
+                buildMsgArray[8] = buildMsgArray[8] + ";" + aOutPorts;
                 // The parts are joined with no separator. Each part already ends with the ';'
                 // added above, which holds the command list together.
                 buildMsg = buildMsgArray[0] + buildMsgArray[1] + buildMsgArray[2] + buildMsgArray[3] + buildMsgArray[4] +
@@ -409,8 +395,8 @@ namespace RalleRio
             _errorString = string.Empty;
             string command = cmd.Value;
             // Blocks until a reply arrives or the timeout runs out. A null timeout means 2000 ms.
-            var allValue = CommApi.SendReceive(new AACommMessage(cmd.Value, cmd.Type, _TimeoutMs ?? 2000));
-            _msgReceived = allValue.MsgReceived;
+            var reply = CommApi.SendReceive(new AACommMessage(cmd.Value, cmd.Type, _TimeoutMs ?? 2000));
+            _msgReceived = reply.MsgReceived;
 
             _lastReturnedValue = 0;
             // Any reply that contains "ERR" counts as a failure, and the whole reply is returned
@@ -429,50 +415,50 @@ namespace RalleRio
             // only written when the parse succeeds. Otherwise the earlier status stays in place.
             if (command.Contains("AllStat[7]"))
             {
-                AAComm.Shared.AllStatData strAllStat = AllStat.ParseAllStatData(7, 3, 255, _msgReceived);
-                if (strAllStat.IsParsedOK)
+                AAComm.Shared.AllStatData statData = AllStat.ParseAllStatData(7, 3, CommandDirectory.GroupMaskInAllStat, _msgReceived);
+                if (statData.IsParsedOK)
                 {
-                    PropertyList[AxisRef.A].Statuses = strAllStat.A;
-                    PropertyList[AxisRef.B].Statuses = strAllStat.B;
-                    PropertyList[AxisRef.C].Statuses = strAllStat.C;
+                    PropertyList[AxisRef.A].Statuses = statData.A;
+                    PropertyList[AxisRef.B].Statuses = statData.B;
+                    PropertyList[AxisRef.C].Statuses = statData.C;
                 }
             }
             else if (command.Contains("AllStat[1]"))
             {
-                AAComm.Shared.AllStatData strAllStat = AllStat.ParseAllStatData(1, 1, 255, _msgReceived);
-                if (strAllStat.IsParsedOK)
+                AAComm.Shared.AllStatData statData = AllStat.ParseAllStatData(1, 1, CommandDirectory.GroupMaskInAllStat, _msgReceived);
+                if (statData.IsParsedOK)
                 {
-                    PropertyList[AxisRef.A].Statuses = strAllStat.A;
+                    PropertyList[AxisRef.A].Statuses = statData.A;
                 }
             }
             else if (command.Contains("AllStat[15]"))
             {
-                AAComm.Shared.AllStatData strAllStat = AllStat.ParseAllStatData(15, 4, 255, _msgReceived);
-                if (strAllStat.IsParsedOK)
+                AAComm.Shared.AllStatData statData = AllStat.ParseAllStatData(15, 4, CommandDirectory.GroupMaskInAllStat, _msgReceived);
+                if (statData.IsParsedOK)
                 {
-                    PropertyList[AxisRef.A].Statuses = strAllStat.A;
-                    PropertyList[AxisRef.B].Statuses = strAllStat.B;
-                    PropertyList[AxisRef.C].Statuses = strAllStat.C;
-                    PropertyList[AxisRef.D].Statuses = strAllStat.D;
+                    PropertyList[AxisRef.A].Statuses = statData.A;
+                    PropertyList[AxisRef.B].Statuses = statData.B;
+                    PropertyList[AxisRef.C].Statuses = statData.C;
+                    PropertyList[AxisRef.D].Statuses = statData.D;
                 }
             }
             else if (command.Contains("AllStat[4095]"))
             {
-                AAComm.Shared.AllStatData strAllStat = AllStat.ParseAllStatData(4095, 12, 255, _msgReceived);
-                if (strAllStat.IsParsedOK)
+                AAComm.Shared.AllStatData statData = AllStat.ParseAllStatData(4095, 12, CommandDirectory.GroupMaskInAllStat, _msgReceived);
+                if (statData.IsParsedOK)
                 {
-                    PropertyList[AxisRef.A].Statuses = strAllStat.A;
-                    PropertyList[AxisRef.B].Statuses = strAllStat.B;
-                    PropertyList[AxisRef.C].Statuses = strAllStat.C;
-                    PropertyList[AxisRef.D].Statuses = strAllStat.D;
-                    PropertyList[AxisRef.E].Statuses = strAllStat.E;
-                    PropertyList[AxisRef.F].Statuses = strAllStat.F;
-                    PropertyList[AxisRef.G].Statuses = strAllStat.G;
-                    PropertyList[AxisRef.H].Statuses = strAllStat.H;
-                    PropertyList[AxisRef.I].Statuses = strAllStat.I;
-                    PropertyList[AxisRef.J].Statuses = strAllStat.J;
-                    PropertyList[AxisRef.K].Statuses = strAllStat.K;
-                    PropertyList[AxisRef.L].Statuses = strAllStat.L;
+                    PropertyList[AxisRef.A].Statuses = statData.A;
+                    PropertyList[AxisRef.B].Statuses = statData.B;
+                    PropertyList[AxisRef.C].Statuses = statData.C;
+                    PropertyList[AxisRef.D].Statuses = statData.D;
+                    PropertyList[AxisRef.E].Statuses = statData.E;
+                    PropertyList[AxisRef.F].Statuses = statData.F;
+                    PropertyList[AxisRef.G].Statuses = statData.G;
+                    PropertyList[AxisRef.H].Statuses = statData.H;
+                    PropertyList[AxisRef.I].Statuses = statData.I;
+                    PropertyList[AxisRef.J].Statuses = statData.J;
+                    PropertyList[AxisRef.K].Statuses = statData.K;
+                    PropertyList[AxisRef.L].Statuses = statData.L;
                 }
             }
             // Internal commands are the settings refreshes that Node.Refresh sends; their replies

@@ -76,34 +76,23 @@ namespace RalleRio
 		}
         internal bool SendAndRecieveWrapped(CommandList cmd, params Object[] inputArgs)
         {
-            string nothing_cmd;
-            int nothing_int;
-            string nothing_reply;
-			return SendAndRecieveWrapped(cmd, out nothing_cmd, out nothing_int, out nothing_reply, inputArgs);
+			return SendAndRecieveWrapped(cmd, out _, out _, out _, inputArgs);
 		}
         internal bool SendAndRecieveWrappedCustom(CommandList cmd, CommandType cmdType, params Object[] inputArgs)
         {
-            string nothing_cmd;
-            int nothing_int;
-            string nothing_reply;
-			return SendAndRecieveWrappedCustom(cmd, out nothing_cmd, out nothing_int, out nothing_reply, cmdType, inputArgs);
+			return SendAndRecieveWrappedCustom(cmd, out _, out _, out _, cmdType, inputArgs);
 		}
         internal bool SendAndRecieveWrappedCustom(CommandList cmd, out string cmdString, out string replyString, CommandType cmdType, params Object[] inputArgs)
         {
-            int nothing_int;
-			return SendAndRecieveWrappedCustom(cmd, out cmdString, out nothing_int, out replyString, cmdType, inputArgs);
+			return SendAndRecieveWrappedCustom(cmd, out cmdString, out _, out replyString, cmdType, inputArgs);
 		}
         internal bool SendAndRecieveWrapped(CommandList cmd, out int reply, params Object[] inputArgs)
         {
-            string nothing_cmd;
-            string nothing_reply;
-			return SendAndRecieveWrapped(cmd, out nothing_cmd, out reply, out nothing_reply, inputArgs);
+			return SendAndRecieveWrapped(cmd, out _, out reply, out _, inputArgs);
 		}
         internal bool SendAndRecieveWrapped(CommandList cmd, out string reply, params Object[] inputArgs)
         {
-            string nothing_cmd;
-            int nothing_reply;
-			return SendAndRecieveWrapped(cmd, out nothing_cmd, out nothing_reply, out reply, inputArgs);
+			return SendAndRecieveWrapped(cmd, out _, out _, out reply, inputArgs);
 		}
         /// <summary>
         /// Always sends as External. The out values are filled from the reply even on failure, so
