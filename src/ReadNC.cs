@@ -66,8 +66,7 @@ namespace RalleRio
         public List<string> ReadGcodeFile(ref List<string> listIn, string path)
         {
             StreamReader sr = new StreamReader(path);  //创建一个StreamReader的实例来读取文件 
-            string line = "";
-            line = sr.ReadLine();
+            string line = sr.ReadLine();
             while (line != null)
             {
                 // Blank or whitespace-only lines are skipped and never added.
@@ -216,11 +215,11 @@ namespace RalleRio
                 //取得xzb坐标 判断是否是G91还是G90的行模式
                 if (lineMessage.moveMode == MoveMode.IsExistG91)
                 {
-                    IsG91G90(tempX, tempB, tempZ, listIn[i]);
+                    SetLinePoints(tempX, tempB, tempZ, listIn[i]);
                 }
                 else
                 {
-                    IsG91G90(0, 0, 0, listIn[i]);
+                    SetLinePoints(0, 0, 0, listIn[i]);
                 }
                 //前一行的终点值为后一行的起点
                 tempX = lineMessage.endxValue;
@@ -248,34 +247,34 @@ namespace RalleRio
         public double tempZ = 0;
         public double tempE = 0;
         //存储数据 判断是否是G91还是G90的行模式
-        private void IsG91G90(double startxValue, double startyValue, double startzValue, string StringLine)
+        private void SetLinePoints(double baseX, double baseB, double baseZ, string line)
         {
             // The start fields always come from tempX, tempB and tempZ, whichever mode is used.
             // The parameters only offset the parsed end values.
             lineMessage.startxValue = tempX;
             lineMessage.startyValue = tempB;
             lineMessage.startzValue = tempZ;
-            if (regexX.Match(StringLine).Value != "")
+            if (regexX.Match(line).Value != "")
             {
-                lineMessage.endxValue = startxValue + Convert.ToDouble(regexX.Match(StringLine).Value.ToUpper().Replace("X", "").Trim(), CultureInfo.InvariantCulture) * resX;
+                lineMessage.endxValue = baseX + Convert.ToDouble(regexX.Match(line).Value.ToUpper().Replace("X", "").Trim(), CultureInfo.InvariantCulture) * resX;
             }
             else
             {
                 // An axis absent from the line keeps its start value, even in G90 mode.
                 lineMessage.endxValue = lineMessage.startxValue;//坐标不变
             }
-            if (regexB.Match(StringLine).Value != "")
+            if (regexB.Match(line).Value != "")
             {
                 // The B value is stored in the y start field but in endbValue for the end.
-                lineMessage.endbValue = startyValue + Convert.ToDouble(regexB.Match(StringLine).Value.ToUpper().Replace("B", "").Trim(), CultureInfo.InvariantCulture) * resB;
+                lineMessage.endbValue = baseB + Convert.ToDouble(regexB.Match(line).Value.ToUpper().Replace("B", "").Trim(), CultureInfo.InvariantCulture) * resB;
             }
             else
             {
                 lineMessage.endbValue = lineMessage.startyValue;
             }
-            if (regexZ.Match(StringLine).Value != "")
+            if (regexZ.Match(line).Value != "")
             {
-                lineMessage.endzValue = startzValue + Convert.ToDouble(regexZ.Match(StringLine).Value.ToUpper().Replace("Z", "").Trim(), CultureInfo.InvariantCulture) * resZ;
+                lineMessage.endzValue = baseZ + Convert.ToDouble(regexZ.Match(line).Value.ToUpper().Replace("Z", "").Trim(), CultureInfo.InvariantCulture) * resZ;
             }
             else
             {

@@ -520,7 +520,7 @@ namespace RalleRio
             {
                 string query = "";
                 string response = "";
-                int[] GetMultVal = new int[length];
+                int[] values = new int[length];
                 for (int i = 0; i < length; i++)
                 {
                     // Entries are separated by ';' with no trailing separator after the last one.
@@ -541,12 +541,12 @@ namespace RalleRio
                 if (SendAndRecieveWrapped(CommandList.SendBulkRawCmd, out response, query))
                 {
                     // The reply carries one value per queried entry, separated by '>'. A reply
-                    // containing more pieces than length would overrun GetMultVal, and a
+                    // containing more pieces than length would overrun values, and a
                     // non-numeric piece throws from Convert.ToInt32.
                     string[] vs = response.Split('>');
                     for (int i = 0; i < vs.Length; i++)
-                        GetMultVal[i] = Convert.ToInt32(vs[i]);
-                    return GetMultVal;
+                        values[i] = Convert.ToInt32(vs[i]);
+                    return values;
                 }
                 else
                     return null;
@@ -593,7 +593,7 @@ namespace RalleRio
             {
                 string query = "";
                 string response = "";
-                int[] GetMultVal = new int[length];
+                int[] values = new int[length];
 
                 for (int i = 0; i < length; i++)
                 {
@@ -612,8 +612,8 @@ namespace RalleRio
                 {
                     string[] vs = response.Split('>');
                     for (int i = 0; i < vs.Length; i++)
-                        GetMultVal[i] = Convert.ToInt32(vs[i]);
-                    return GetMultVal;
+                        values[i] = Convert.ToInt32(vs[i]);
+                    return values;
                 }
                 else
                     return null;
@@ -934,17 +934,17 @@ namespace RalleRio
                     // Rounds up to get the number of 100-entry chunks, and the last chunk takes
                     // the remainder. For example, length 250 gives 3 chunks of 100, 100 and 50,
                     // and length 300 gives 3 chunks with a last size of 100.
-                    int tempLoopNum = (length + 99) / 100;
-                    int tempTableSize = length - 100 * (tempLoopNum - 1);
-                    for (int i = 0; i < tempLoopNum; ++i)
+                    int chunkCount = (length + 99) / 100;
+                    int lastChunkSize = length - 100 * (chunkCount - 1);
+                    for (int i = 0; i < chunkCount; ++i)
                     {
                         // The last chunk is sent on its own because its size can be smaller than
                         // 100.
-                        if (i == tempLoopNum-1)
+                        if (i == chunkCount-1)
                         {
-                            for (int j = 0; j < tempTableSize; j++)
+                            for (int j = 0; j < lastChunkSize; j++)
                             {
-                                if (j == tempTableSize - 1)
+                                if (j == lastChunkSize - 1)
                                 {
                                     query += string.Format("{0}MapTable[{1}]={2}", Axis, startindex + 100 * i + j, table[100 * i + j]);
                                 }
@@ -994,7 +994,7 @@ namespace RalleRio
         }
 
         /// <summary>
-        /// Chunked read that mirrors SetMultMapTable. Chunk i fills GetMultMapVal[100*i ..]. On any
+        /// Chunked read that mirrors SetMultiMapTable. Chunk i fills values[100*i ..]. On any
         /// failure it returns null and discards the values already read.
         /// </summary>
         public int[] GetMultMapTable(int startindex, int length)
@@ -1003,7 +1003,7 @@ namespace RalleRio
             {
                 string query = "";
                 string response = "";
-                int[] GetMultMapVal = new int[length];
+                int[] values = new int[length];
 
                 if (length <101)
                 {
@@ -1029,19 +1029,19 @@ namespace RalleRio
                     // array.
                     string[] vs = response.Split('>');
                     for (int i = 0; i < vs.Length; i++)
-                        GetMultMapVal[i] = Convert.ToInt32(vs[i]);        
+                        values[i] = Convert.ToInt32(vs[i]);        
                 }
                 else
                 {
-                    int tempLoopNum = (length + 99) / 100;
-                    int tempTableSize = length - 100 * (tempLoopNum - 1);
-                    for (int i = 0; i < tempLoopNum; ++i)
+                    int chunkCount = (length + 99) / 100;
+                    int lastChunkSize = length - 100 * (chunkCount - 1);
+                    for (int i = 0; i < chunkCount; ++i)
                     {
-                        if (i == tempLoopNum - 1)
+                        if (i == chunkCount - 1)
                         {
-                            for (int j = 0; j < tempTableSize; j++)
+                            for (int j = 0; j < lastChunkSize; j++)
                             {
-                                if (j == tempTableSize - 1)
+                                if (j == lastChunkSize - 1)
                                 {
                                     query += string.Format("{0}MapTable[{1}]", Axis, startindex + 100 * i + j);
                                 }
@@ -1056,7 +1056,7 @@ namespace RalleRio
 
                             string[] vs = response.Split('>');
                             for (int j = 0; j < vs.Length; j++)
-                                GetMultMapVal[100 * i + j] = Convert.ToInt32(vs[j]);
+                                values[100 * i + j] = Convert.ToInt32(vs[j]);
 
                         }
                         else
@@ -1078,7 +1078,7 @@ namespace RalleRio
                                 return null;
                             string[] vs = response.Split('>');
                             for (int j = 0; j < vs.Length; j++)
-                                GetMultMapVal[100 * i + j] = Convert.ToInt32(vs[j]);
+                                values[100 * i + j] = Convert.ToInt32(vs[j]);
                             //Need to initialize query string again.
                             query = "";
 
@@ -1086,7 +1086,7 @@ namespace RalleRio
                     }
                 }
 
-                return GetMultMapVal;
+                return values;
 
             }
 
@@ -1958,7 +1958,7 @@ namespace RalleRio
                                      (decel != null ? string.Format("{0}Decel={1};", this.Axis.ToString(), decel) : "");
 
             result = SendAndRecieveWrapped(CommandList.MoveRelRepetitive, distance, msDwellTime, profileCommands);
-            this.CommunicatorInterface.PropertyList[this.Axis].SASettings[eAxisSetting.MotionMode] = 2;
+            this.CommunicatorInterface.PropertyList[this.Axis].SASettings[eAxisSetting.MotionMode] = (int)MotionModeEnum.PTP_REP;
             if (result) UpdateInternalMotionProfile(speed, accel, decel);
             result &= AllStatUpdate();
             
@@ -1972,15 +1972,15 @@ namespace RalleRio
                                      (decel != null ? string.Format("{0}Decel={1};", this.Axis.ToString(), decel) : "");
 
             // The setter sends a command each time it runs, so it is only called when the cached
-            // mode is not 1.
-            if (MotionMode != 1)
-                MotionMode = 1;
+            // mode is not PTP.
+            if (MotionMode != (int)MotionModeEnum.PTP)
+                MotionMode = (int)MotionModeEnum.PTP;
 
             bool result = SendAndRecieveWrapped(CommandList.MoveAbs, position, profileCommands);
             if (result) UpdateInternalMotionProfile(speed, accel, decel);
-            // If bit 0 of the cached motion status is clear, an explicit MotionBegin is sent after
-            // the move.
-            if ((MotionStat & 0x01) != 1)
+            // If the in-motion bit of the cached motion status is clear, an explicit MotionBegin is
+            // sent after the move.
+            if ((MotionStat & (int)eMotionStat.IN_MOTION_BIT_SET) == 0)
                 result &= SendAndRecieveWrapped(CommandList.MotionBegin);
             result &= AllStatUpdate();
 
@@ -1996,7 +1996,7 @@ namespace RalleRio
                                      (decel != null ? string.Format("{0}Decel={1};", this.Axis.ToString(), decel) : "");
 
             result = SendAndRecieveWrapped(CommandList.MoveAbsRepetitive, position, msDwellTime, profileCommands);
-            this.CommunicatorInterface.PropertyList[this.Axis].SASettings[eAxisSetting.MotionMode] = 2;
+            this.CommunicatorInterface.PropertyList[this.Axis].SASettings[eAxisSetting.MotionMode] = (int)MotionModeEnum.PTP_REP;
             if (result) UpdateInternalMotionProfile(speed, accel, decel);
             result &= AllStatUpdate();
 
@@ -2007,7 +2007,7 @@ namespace RalleRio
         {
             bool result;
             result = SendAndRecieveWrapped(CommandList.Jog, velocity);
-            this.CommunicatorInterface.PropertyList[this.Axis].SASettings[eAxisSetting.MotionMode] = 0;
+            this.CommunicatorInterface.PropertyList[this.Axis].SASettings[eAxisSetting.MotionMode] = (int)MotionModeEnum.JOG;
             result &= AllStatUpdate();
             result &= UpdateInternalMotionProfile(velocity, null, null);
             return result;
