@@ -148,21 +148,21 @@ namespace RalleRio
             //Calculate change in position for each axis
             //This is used to calculate the distance of the move
             //It is used for determining the speed and acceleration
-            double change = 0;
+            double distanceSquared = 0;
 
             for (int i = 0; i < aryAxes.Length; i++)
             {
                 // Distance is the Euclidean length of the move. For deltas 300 and 400 it is 500.
                 // The subtraction is done in int, so an extreme span can overflow before the
                 // square is taken.
-                change = change + Math.Pow(aryTrg_Pos[i] - aryAxisCurrPos[i], 2);
+                distanceSquared = distanceSquared + Math.Pow(aryTrg_Pos[i] - aryAxisCurrPos[i], 2);
             }
 
             //Hypotenuse
-            double distance = Math.Sqrt(change);
+            double distance = Math.Sqrt(distanceSquared);
 
             //What proportion of speed to assign to each axis
-            double proportion = (distance == 0) ? 0 : speed / distance;
+            double speedScale = (distance == 0) ? 0 : speed / distance;
 
             //Proportion adjustment by MaxVel
             for (int i = 0; i < aryTrg_Pos.Length; i++)
@@ -172,7 +172,7 @@ namespace RalleRio
                 // second axis the factor becomes 1.25, giving 375 and 500. An axis with zero delta
                 // divides by zero only when its check fails, which happens only if its MaxVel is
                 // negative.
-                proportion = Math.Abs(proportion * (aryTrg_Pos[i] - aryAxisCurrPos[i])) <= aryAxisMaxVel[i] ? proportion : (double)aryAxisMaxVel[i] / Math.Abs(aryTrg_Pos[i] - aryAxisCurrPos[i]);
+                speedScale = Math.Abs(speedScale * (aryTrg_Pos[i] - aryAxisCurrPos[i])) <= aryAxisMaxVel[i] ? speedScale : (double)aryAxisMaxVel[i] / Math.Abs(aryTrg_Pos[i] - aryAxisCurrPos[i]);
             }
 
             //Assign the proportional speeds to axis
@@ -180,29 +180,29 @@ namespace RalleRio
             {
                 // Speed is the magnitude, whichever way the axis moves. The cast truncates, and an
                 // axis whose share is below 1 still gets 1.
-                aryAxes[i].Speed = Math.Max(1, (int)Math.Abs((aryTrg_Pos[i] - aryAxisCurrPos[i]) * proportion));
+                aryAxes[i].Speed = Math.Max(1, (int)Math.Abs((aryTrg_Pos[i] - aryAxisCurrPos[i]) * speedScale));
             }
 
             //Same process for acceleration
-            double proportion2 = (distance == 0) ? 0 : accel / distance;
+            double accelScale = (distance == 0) ? 0 : accel / distance;
 
             for (int i = 0; i < aryTrg_Pos.Length; i++)
             {
-                proportion2 = Math.Abs(proportion2 * (aryTrg_Pos[i] - aryAxisCurrPos[i])) <= aryAxisMaxAcc[i] ? proportion2 : (double)aryAxisMaxAcc[i] / Math.Abs(aryTrg_Pos[i] - aryAxisCurrPos[i]);
+                accelScale = Math.Abs(accelScale * (aryTrg_Pos[i] - aryAxisCurrPos[i])) <= aryAxisMaxAcc[i] ? accelScale : (double)aryAxisMaxAcc[i] / Math.Abs(aryTrg_Pos[i] - aryAxisCurrPos[i]);
             }
 
             //Same process for deceleration
-            double proportion3 = (distance == 0) ? 0 : decel / distance;
+            double decelScale = (distance == 0) ? 0 : decel / distance;
 
             for (int i = 0; i < aryTrg_Pos.Length; i++)
             {
-                proportion3 = Math.Abs(proportion3 * (aryTrg_Pos[i] - aryAxisCurrPos[i])) <= aryAxisMaxAcc[i] ? proportion3 : (double)aryAxisMaxAcc[i] / Math.Abs(aryTrg_Pos[i] - aryAxisCurrPos[i]);
+                decelScale = Math.Abs(decelScale * (aryTrg_Pos[i] - aryAxisCurrPos[i])) <= aryAxisMaxAcc[i] ? decelScale : (double)aryAxisMaxAcc[i] / Math.Abs(aryTrg_Pos[i] - aryAxisCurrPos[i]);
             }
 
             for (int i = 0; i < aryTrg_Pos.Length; i++)
             {
-                aryAxes[i].Accel = Math.Max(1, (int)Math.Abs((aryTrg_Pos[i] - aryAxisCurrPos[i]) * proportion2));
-                aryAxes[i].Decel = Math.Max(1, (int)Math.Abs((aryTrg_Pos[i] - aryAxisCurrPos[i]) * proportion3));
+                aryAxes[i].Accel = Math.Max(1, (int)Math.Abs((aryTrg_Pos[i] - aryAxisCurrPos[i]) * accelScale));
+                aryAxes[i].Decel = Math.Max(1, (int)Math.Abs((aryTrg_Pos[i] - aryAxisCurrPos[i]) * decelScale));
             }
 
 

@@ -279,13 +279,13 @@ namespace RalleRio
 
 			// Single-bit value of the lowest given axis, such as 4 for C when A and B are null;
 			// all commands are addressed to it.
-			AxisRef socket = (AxisRef)(aPos != null ? 1 : (bPos != null ? 2 : (cPos != null ? 4 : (dPos != null ? 8 : (ePos != null ? 16 : (fPos != null ? 32 : (gPos != null ? 64 : (hPos != null ? 128 : 0))))))));
-			if (socket == 0)
+			AxisRef leader = (AxisRef)(aPos != null ? 1 : (bPos != null ? 2 : (cPos != null ? 4 : (dPos != null ? 8 : (ePos != null ? 16 : (fPos != null ? 32 : (gPos != null ? 64 : (hPos != null ? 128 : 0))))))));
+			if (leader == AxisRef.None)
 				return false;
 
 			// Absent axes are sent as position 0; the member mask tells the controller which
 			// positions count.
-			return SendAndRecieveWrapped(CommandList.SetVecLinearParam, socket, 0, speed, accel, decel, smooth, emrgdec, (int)members, aPos ?? 0, bPos ?? 0, cPos ?? 0, dPos ?? 0, ePos ?? 0, fPos ?? 0, gPos ?? 0, hPos ?? 0);
+			return SendAndRecieveWrapped(CommandList.SetVecLinearParam, leader, 0, speed, accel, decel, smooth, emrgdec, (int)members, aPos ?? 0, bPos ?? 0, cPos ?? 0, dPos ?? 0, ePos ?? 0, fPos ?? 0, gPos ?? 0, hPos ?? 0);
 		}
 
 		/// <summary>
@@ -313,13 +313,13 @@ namespace RalleRio
 			if (aPos != null ? Axis != AxisRef.A : bPos != null ? Axis != AxisRef.B : cPos != null ? Axis != AxisRef.C : dPos != null ? Axis != AxisRef.D : ePos != null ? Axis != AxisRef.E : fPos != null ? Axis != AxisRef.F : gPos != null ? Axis != AxisRef.G : hPos != null ? Axis != AxisRef.H : true)
 				return false;
 
-			AxisRef socket = (AxisRef)(aPos != null ? 1 : (bPos != null ? 2 : (cPos != null ? 4 : (dPos != null ? 8 : (ePos != null ? 16 : (fPos != null ? 32 : (gPos != null ? 64 : (hPos != null ? 128 : 0))))))));
-			if (socket == 0)
+			AxisRef leader = (AxisRef)(aPos != null ? 1 : (bPos != null ? 2 : (cPos != null ? 4 : (dPos != null ? 8 : (ePos != null ? 16 : (fPos != null ? 32 : (gPos != null ? 64 : (hPos != null ? 128 : 0))))))));
+			if (leader == AxisRef.None)
 				return false;
 
 			// The profile is sent first, then each given target in A to H order; the chain stops
 			// at the first failed send and returns false, leaving earlier targets in place.
-			if (SendAndRecieveWrapped(CommandList.SetVecLinearMotionParam, socket, 0, speed, accel, decel, smooth, emrgdec, (int)members))
+			if (SendAndRecieveWrapped(CommandList.SetVecLinearMotionParam, leader, 0, speed, accel, decel, smooth, emrgdec, (int)members))
 				if (aPos != null ? SendAndRecieveWrapped(CommandList.SetVecLinearTrgt, AxisRef.A, aPos) : true)
 					if (bPos != null ? SendAndRecieveWrapped(CommandList.SetVecLinearTrgt, AxisRef.B, bPos) : true)
 						if (cPos != null ? SendAndRecieveWrapped(CommandList.SetVecLinearTrgt, AxisRef.C, cPos) : true)
@@ -361,22 +361,22 @@ namespace RalleRio
 					if (posIndex >= pos.Length)
 						return false;
 					// Bit i as a single-axis value: i = 3 gives 8, axis D.
-					AxisRef socket = (AxisRef)((int)Math.Pow(2, i));
+					AxisRef memberAxis = (AxisRef)((int)Math.Pow(2, i));
 					// The shared motion profile is sent once, addressed to the lowest set axis,
 					// before the first target.
 					if (posIndex == 0)
 					{
-						if (!SendAndRecieveWrapped(CommandList.SetVecLinearMotionParam, socket, 0, speed, accel, decel, smooth, emrgdec, members))
+						if (!SendAndRecieveWrapped(CommandList.SetVecLinearMotionParam, memberAxis, 0, speed, accel, decel, smooth, emrgdec, members))
 							return false;
 					}
-					if (!SendAndRecieveWrapped(CommandList.SetVecLinearTrgt, socket, pos[posIndex]))
+					if (!SendAndRecieveWrapped(CommandList.SetVecLinearTrgt, memberAxis, pos[posIndex]))
 						return false;
 					posIndex++;
 				}
 			}
 			// Extra positions left over after every set bit has been used also yield false, even
 			// though all targets were sent.
-			return posIndex == pos.Length ? true : false;
+			return posIndex == pos.Length;
 		}
 
 		/// <summary>
