@@ -10,13 +10,13 @@ namespace RalleRio
         {
             // Each non-null position sets one bit of the axis mask: a=1, b=2, c=4, d=8. Example:
             // only aPos and cPos given gives mask 5 (A|C).
-            AxisRef axisCheck = (AxisRef)((aPos != null ? 1 : 0) | (bPos != null ? 2 : 0) | (cPos != null ? 4 : 0) | (dPos != null ? 8 : 0));
+            AxisRef axisMask = (AxisRef)((aPos != null ? 1 : 0) | (bPos != null ? 2 : 0) | (cPos != null ? 4 : 0) | (dPos != null ? 8 : 0));
             // With every position null there is nothing to move, so no segment is sent and the
             // call reports false.
-            if (axisCheck == AxisRef.None) return false;
+            if (axisMask == AxisRef.None) return false;
             // The segment string is type, positions, cruise velocity, end velocity. Only the
             // non-null positions appear, so their count matches the bits in the mask.
-            return SendAndRecieveCNCPushSeg(string.Format("{0},{1},{2},{3}", ParseType(CNCType.Linear, axisCheck), ParsePos(aPos, bPos, cPos, dPos), velCruise, velEnd));
+            return SendAndRecieveCNCPushSeg(string.Format("{0},{1},{2},{3}", ParseType(CNCType.Linear, axisMask), ParsePos(aPos, bPos, cPos, dPos), velCruise, velEnd));
         }
 
         /// <summary>
@@ -24,9 +24,9 @@ namespace RalleRio
         /// </summary>
         public bool LinearAbsolute(int? aPos, int? bPos, int? cPos, int? dPos, int? ePos, int? fPos, int velCruise, int velEnd)
         {
-            AxisRef axisCheck = (AxisRef)((aPos != null ? 1 : 0) | (bPos != null ? 2 : 0) | (cPos != null ? 4 : 0) | (dPos != null ? 8 : 0) | (ePos != null ? 16 : 0) | (fPos != null ? 32 : 0));
-            if (axisCheck == AxisRef.None) return false;
-            return SendAndRecieveCNCPushSeg(string.Format("{0},{1},{2},{3}", ParseType(CNCType.Linear, axisCheck), ParsePos(aPos, bPos, cPos, dPos, ePos, fPos), velCruise, velEnd));
+            AxisRef axisMask = (AxisRef)((aPos != null ? 1 : 0) | (bPos != null ? 2 : 0) | (cPos != null ? 4 : 0) | (dPos != null ? 8 : 0) | (ePos != null ? 16 : 0) | (fPos != null ? 32 : 0));
+            if (axisMask == AxisRef.None) return false;
+            return SendAndRecieveCNCPushSeg(string.Format("{0},{1},{2},{3}", ParseType(CNCType.Linear, axisMask), ParsePos(aPos, bPos, cPos, dPos, ePos, fPos), velCruise, velEnd));
         }
 
         /// <summary>
@@ -36,9 +36,8 @@ namespace RalleRio
         /// </summary>
         public bool LinearAbsolute(AxisRef groupAxisMask, int? aPos, int? bPos, int? cPos, int? dPos, int? ePos, int? fPos, int velCruise, int velEnd)
         {
-            AxisRef axisCheck = groupAxisMask;
-            if (axisCheck == AxisRef.None) return false;
-            return SendAndRecieveCNCPushSeg(string.Format("{0},{1},{2},{3}", ParseType(CNCType.Linear, axisCheck), ParsePos(aPos, bPos, cPos, dPos, ePos, fPos), velCruise, velEnd));
+            if (groupAxisMask == AxisRef.None) return false;
+            return SendAndRecieveCNCPushSeg(string.Format("{0},{1},{2},{3}", ParseType(CNCType.Linear, groupAxisMask), ParsePos(aPos, bPos, cPos, dPos, ePos, fPos), velCruise, velEnd));
         }
 
         /// <summary>

@@ -151,9 +151,9 @@ namespace RalleRio
 
         public bool LinearAbsolute(int? aPos, int? bPos, int? cPos, int velCruise, int velEnd)
         {
-            AxisRef axisCheck = ParseMask(aPos, bPos, cPos);
-            if (axisCheck == AxisRef.None) return false;
-            return SendAndRecieveCNCPushSeg(string.Format("{0},{1},{2},{3}", ParseType(CNCType.Linear, axisCheck), ParsePos(aPos, bPos, cPos), velCruise, velEnd));
+            AxisRef axisMask = ParseMask(aPos, bPos, cPos);
+            if (axisMask == AxisRef.None) return false;
+            return SendAndRecieveCNCPushSeg(string.Format("{0},{1},{2},{3}", ParseType(CNCType.Linear, axisMask), ParsePos(aPos, bPos, cPos), velCruise, velEnd));
         }
 
         /// <summary>
@@ -244,16 +244,16 @@ namespace RalleRio
 
         public bool SetStartPositions(int? aPos, int? bPos, int? cPos)
         {
-            AxisRef axisCheck = ParseMask(aPos, bPos, cPos);
-            if (axisCheck == AxisRef.None) return false;
-            return SendAndRecieveCNCPushSeg(string.Format("{0},{1}", ParseType(CNCType.SetPosition, axisCheck), ParsePos(aPos, bPos, cPos)));
+            AxisRef axisMask = ParseMask(aPos, bPos, cPos);
+            if (axisMask == AxisRef.None) return false;
+            return SendAndRecieveCNCPushSeg(string.Format("{0},{1}", ParseType(CNCType.SetPosition, axisMask), ParsePos(aPos, bPos, cPos)));
         }
 
         public bool SetCurrPositions(int? aPos, int? bPos, int? cPos)
         {
-            AxisRef axisCheck = ParseMask(aPos, bPos, cPos);
-            if (axisCheck == AxisRef.None) return false;
-            return SendAndRecieveCNCPushSeg(string.Format("{0},{1}", ParseType(CNCType.SetCurrPosition, axisCheck), ParsePos(aPos, bPos, cPos)));
+            AxisRef axisMask = ParseMask(aPos, bPos, cPos);
+            if (axisMask == AxisRef.None) return false;
+            return SendAndRecieveCNCPushSeg(string.Format("{0},{1}", ParseType(CNCType.SetCurrPosition, axisMask), ParsePos(aPos, bPos, cPos)));
         }
 
         public bool AutoCorner(AxisRef axisRef)
@@ -263,16 +263,16 @@ namespace RalleRio
 
         public bool SetMaxVelJumpParams(int? aMaxVJ, int? bMaxVJ, int? cMaxVJ, int jumpMode)
         {
-            AxisRef axisCheck = ParseMask(aMaxVJ, bMaxVJ, cMaxVJ);
-            if (axisCheck == AxisRef.None) return false;
-            return SendAndRecieveCNCPushSeg(string.Format("{0},{1},{2}", ParseType(CNCType.MaxVelJump, axisCheck), ParsePos(aMaxVJ, bMaxVJ, cMaxVJ), jumpMode));
+            AxisRef axisMask = ParseMask(aMaxVJ, bMaxVJ, cMaxVJ);
+            if (axisMask == AxisRef.None) return false;
+            return SendAndRecieveCNCPushSeg(string.Format("{0},{1},{2}", ParseType(CNCType.MaxVelJump, axisMask), ParsePos(aMaxVJ, bMaxVJ, cMaxVJ), jumpMode));
         }
 
         public bool SetMaxAccelParams(int? aMaxAccel, int? bMaxAccel, int? cMaxAccel)
         {
-            AxisRef axisCheck = ParseMask(aMaxAccel, bMaxAccel, cMaxAccel);
-            if (axisCheck == AxisRef.None) return false;
-            return SendAndRecieveCNCPushSeg(string.Format("{0},{1}", ParseType(CNCType.MaxAcc, axisCheck), ParsePos(aMaxAccel, bMaxAccel, cMaxAccel)));
+            AxisRef axisMask = ParseMask(aMaxAccel, bMaxAccel, cMaxAccel);
+            if (axisMask == AxisRef.None) return false;
+            return SendAndRecieveCNCPushSeg(string.Format("{0},{1}", ParseType(CNCType.MaxAcc, axisMask), ParsePos(aMaxAccel, bMaxAccel, cMaxAccel)));
         }
 
         /// <summary>

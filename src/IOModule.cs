@@ -204,30 +204,30 @@ namespace RalleRio
         {
             // index is passed to the controller unchecked; range validation is left to the
             // device's response.
-            var resp = SendAndRecieveWrapped(CommandList.DOutPortClear, index);
+            bool succeeded = SendAndRecieveWrapped(CommandList.DOutPortClear, index);
             // The refresh flag is raised whether or not the command succeeded, because the port
             // state may have changed either way. Cached output state should be re-read before it
             // is relied on.
             CommunicatorInterface.PropertyList[Axis].IORefreshRequired = true;
 
-            return resp;
+            return succeeded;
         }
 
         public bool DOutSetBit(int index)
         {
-            var resp = 
+            bool succeeded = 
             SendAndRecieveWrapped(CommandList.DOutPortSet, index);
             CommunicatorInterface.PropertyList[Axis].IORefreshRequired = true;
 
-            return resp;
+            return succeeded;
         }
 
         public bool DOutToggleBit(int index)
         {
-            var resp = SendAndRecieveWrapped(CommandList.DOutPortToggle, index);
+            bool succeeded = SendAndRecieveWrapped(CommandList.DOutPortToggle, index);
             CommunicatorInterface.PropertyList[Axis].IORefreshRequired = true;
 
-            return resp;
+            return succeeded;
         }
 
         public intArray AInFilt
