@@ -113,7 +113,7 @@ namespace RalleRio
                     case CommandList.Connect:
                         ConnectionData CurrentConnectionData = new ConnectionData
                         {
-                            Name = "Auto (Ethernet)",
+                            Name = AutoConnectionNamePrefix + " (Ethernet)",
                             CommChannelType = (ChannelType)inData.Value[0],
                             ET_IP_1 = ((byte[])inData.Value[1])[0],
                             ET_IP_2 = ((byte[])inData.Value[1])[1],

@@ -34,19 +34,19 @@ namespace RalleRio
         /// but the maximum value for the last index.
         /// making sure that the max value of [2^n -1] is treated equal to [2^n]
         /// </summary>
-        /// <param name="who">Integer value to get, usually min-max mnemonics</param>
+        /// <param name="mnemonic">Integer value to get, usually min-max mnemonics</param>
         /// <returns>Number of items</returns>
-        public static int GetNumByMaxValue(CommAPI CommApi, string who)
+        public static int GetNumByMaxValue(CommAPI CommApi, string mnemonic)
         {
             // check if it exist
-            if (!CommApi.MessagesContainer.MnemonicToData.ContainsKey(who.ToUpper()))
+            if (!CommApi.MessagesContainer.MnemonicToData.ContainsKey(mnemonic.ToUpper()))
                 return 0;
 
             // Converts the mnemonic's maximum value into an item count: the count is the number of
             // bits, floor(log2(max+1)). Example: max 255 gives 8, and max 256 also gives 8.
-            MessageData who2 = CommApi.MessagesContainer.MnemonicToData[who.ToUpper()];
+            MessageData data = CommApi.MessagesContainer.MnemonicToData[mnemonic.ToUpper()];
             // Math.Max keeps the result at zero or above for very small maximums.
-            return Math.Max((int)Math.Log(who2.MaxValue + 1d, 2), 0);
+            return Math.Max((int)Math.Log(data.MaxValue + 1d, 2), 0);
         }
 
         // Single Axis
@@ -356,66 +356,66 @@ namespace RalleRio
         /// <summary>
         /// Writing a value marks its group for refresh, so the next flag read returns true.
         /// </summary>
-        public void SetSAPropertySetting(eAxisSetting e, int i)
+        public void SetSAPropertySetting(eAxisSetting e, int value)
         {
             SARefreshRequired = true;
-            SASettings[e] = i;
+            SASettings[e] = value;
         }
 
-        public void SetIOPropertySetting(eIOSetting e, int i)
+        public void SetIOPropertySetting(eIOSetting e, int value)
         {
             IORefreshRequired = true;
-            IOSettings[e] = i;
+            IOSettings[e] = value;
         }
 
-        public void SetCiSlavePropertySettingArray(eCiSlaveSetting e, int i, int index)
+        public void SetCiSlavePropertySettingArray(eCiSlaveSetting e, int value, int index)
         {
             CiSlaveRefreshRequired = true;
             // Index is not range checked. An index beyond the fixed array size throws
             // IndexOutOfRangeException.
-            CiSlaveSettingsArray[e][index] = i;
+            CiSlaveSettingsArray[e][index] = value;
         }
 
-        public void SetIOPropertySettingArray(eIOSetting e, int i, int index)
+        public void SetIOPropertySettingArray(eIOSetting e, int value, int index)
         {
             IORefreshRequired = true;
-            IOSettingsArray[e][index] = i;
+            IOSettingsArray[e][index] = value;
         }
 
-        public void SetGroupPropertySetting(eGroupSetting e, int i)
+        public void SetGroupPropertySetting(eGroupSetting e, int value)
         {
             GroupRefreshRequired = true;
-            GroupSettings[e] = i;
+            GroupSettings[e] = value;
         }
 
-        public void SetEventSetting(eEventSetting e, int i)
+        public void SetEventSetting(eEventSetting e, int value)
         {
             EventRefreshRequired = true;
-            EventSettings[e] = i;
+            EventSettings[e] = value;
         }
 
-        public void SetCiSlavePropertySetting(eCiSlaveSetting e, int i)
+        public void SetCiSlavePropertySetting(eCiSlaveSetting e, int value)
         {
             CiSlaveRefreshRequired = true;
-            CiSlaveSettings[e] = i;
+            CiSlaveSettings[e] = value;
         }
 
-        public void SetUserPWMSetting(eUserPWMSetting e, int i)
+        public void SetUserPWMSetting(eUserPWMSetting e, int value)
         {
             UserPWMRefreshRequired = true;
-            UserPWMSetting[e] = i;
+            UserPWMSetting[e] = value;
         }
 
-        public void SetErrMapSetting(eErrMapSetting e, int i)
+        public void SetErrMapSetting(eErrMapSetting e, int value)
         {
             ErrMapRefreshRequired = true;
-            ErrMapSetting[e] = i;
+            ErrMapSetting[e] = value;
         }
 
-        public void SetGantrySetting(eGantrySetting e, int i)
+        public void SetGantrySetting(eGantrySetting e, int value)
         {
             GantryRefreshRequired = true;
-            GantrySetting[e] = i;
+            GantrySetting[e] = value;
         }
     }
 }
