@@ -4,7 +4,7 @@ using static TestDevices;
 
 public class AxisTablesTests
 {
-    // Job 20: user PWM values come back from the controller through the refresh.
+    // User PWM values come back from the controller through the refresh.
     [Fact]
     public void UserPwmSetOnTheControllerAppearsAfterTheRefresh()
     {
@@ -21,7 +21,7 @@ public class AxisTablesTests
         Assert.Equal(4, c.A.UserPWMDiv);
     }
 
-    // Job 21: the error-map settings, 1-based slots 1..3.
+    // The error-map settings, 1-based slots 1..3.
     [Fact]
     public void MapSettingsReachTheControllerInTheirSlots()
     {

@@ -4,7 +4,7 @@ using static TestDevices;
 
 public class CiAxisTests
 {
-    // Job 24: Ci slaves connect and disconnect, their settings reach the controller and come back
+    // Ci slaves connect and disconnect, their settings reach the controller and come back
     // through the refresh, and CiStatus follows the status.
     [Fact]
     public void CiSlavesConnectAndTheirSettingsComeBackThroughTheRefresh()
@@ -36,7 +36,7 @@ public class CiAxisTests
         Assert.Equal(0, io.CiStatus[0]);
     }
 
-    // Job 25: a spline loaded, configured and calculated runs on Begin to its last point.
+    // A spline loaded, configured and calculated runs on Begin to its last point.
     [Fact]
     public void SplineRunsToItsLastPointOnBegin()
     {

@@ -5,7 +5,7 @@ using static TestDevices;
 
 public class ControllerTests
 {
-    // Job 10: link and identity.
+    // Link and identity.
     [Fact]
     public void ConnectReportsTheIdentityOfTheModelAtThatAddress()
     {
@@ -34,7 +34,7 @@ public class ControllerTests
         Assert.False(controller.IsConnected);
     }
 
-    // Job 11: raw commands.
+    // Raw commands.
     [Fact]
     public void RawCommandsWriteAndReadBackAndBulkQueriesReturnEveryValue()
     {
@@ -48,7 +48,7 @@ public class ControllerTests
         Assert.Contains("ERR", controller.ErrorMessage);
     }
 
-    // Job 12: axis profile settings reach the controller, and the refresh brings back what it reports.
+    // Axis profile settings reach the controller, and the refresh brings back what it reports.
     [Fact]
     public void AxisSettingsReachTheControllerAndTheRefreshReadsItsLimits()
     {

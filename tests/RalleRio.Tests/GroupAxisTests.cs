@@ -4,7 +4,7 @@ using static TestDevices;
 
 public class GroupAxisTests
 {
-    // Job 27: queued segments move the group's axes only when begun, and not while paused.
+    // Queued segments move the group's axes only when begun, and not while paused.
     [Fact]
     public void SegmentsMoveTheAxesOnBeginAndPauseHoldsThem()
     {

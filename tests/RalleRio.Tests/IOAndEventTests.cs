@@ -5,7 +5,7 @@ using static TestDevices;
 
 public class IOAndEventTests
 {
-    // Job 15: digital I/O arrays and bits.
+    // Digital I/O arrays and bits.
     [Fact]
     public void DigitalOutputSettingsAndBitsReachTheController()
     {
@@ -27,7 +27,7 @@ public class IOAndEventTests
         Assert.Equal(9, io.DInPort);
     }
 
-    // Job 16: analog output, plain and open loop.
+    // Analog output, plain and open loop.
     [Fact]
     public void AnalogOutputGoesOutAsTheOpenLoopCurrentWhenThatModeIsOn()
     {
@@ -48,7 +48,7 @@ public class IOAndEventTests
         Assert.False(io.SetAnalogInputInCurrentForceMode(2, 4));
     }
 
-    // Job 17: the position-event nodes of every axis.
+    // The position-event nodes of every axis.
     [Fact]
     public void PositionEventListHoldsANodePerAxisThatReachesTheController()
     {
@@ -64,7 +64,7 @@ public class IOAndEventTests
         Assert.Equal(125, ev.EventGap);
     }
 
-    // Job 18: pulse settings through the Ci offline data.
+    // Pulse settings through the Ci offline data.
     [Fact]
     public void PositionEventSettersReplaceTheirOwnField()
     {

@@ -8,7 +8,7 @@ using static TestDevices;
 
 public class LoggerTests
 {
-    // Job 30: the host logger writes a header and timed position samples to its fixed path.
+    // The host logger writes a header and timed position samples to its fixed path.
     [Fact]
     public void HostLoggerWritesTheHeaderAndPositionSamples()
     {
@@ -32,7 +32,7 @@ public class LoggerTests
         }
     }
 
-    // Job 31: the slow logger records its columns on the controller and the upload lands in a CSV.
+    // The slow logger records its columns on the controller and the upload lands in a CSV.
     [Fact]
     public void SlowLoggerWritesTheHeaderAndRecordedRows()
     {

@@ -5,7 +5,7 @@ using Xunit;
 using static MiriLixTests;
 using static TestDevices;
 
-/// <summary>Jobs 3-8: the facade's servo, jog, point-to-point, repetitive, readback and stop calls.</summary>
+/// <summary>The facade's servo, jog, point-to-point, repetitive, readback and stop calls.</summary>
 [Collection("MiriLix")]
 public class MiriLixMotionTests
 {
@@ -17,7 +17,7 @@ public class MiriLixMotionTests
         return lix;
     }
 
-    // Job 3: servo on and off, seen on the controller through a second link to the same device.
+    // Servo on and off, seen on the controller through a second link to the same device.
     [Fact]
     public void ServoCallsSwitchTheMotorsOnTheController()
     {
@@ -41,7 +41,7 @@ public class MiriLixMotionTests
         }
     }
 
-    // Job 4: jog.
+    // Jog.
     [Fact]
     public void JogRunsAtTheSignedVelocityOnlyWithTheMotorOn()
     {
@@ -70,7 +70,7 @@ public class MiriLixMotionTests
         }
     }
 
-    // Job 5: point-to-point moves on axes of two controllers.
+    // Point-to-point moves on axes of two controllers.
     [Fact]
     public void PtpMovesEndAtTheAbsoluteAndRelativeTargets()
     {
@@ -102,7 +102,7 @@ public class MiriLixMotionTests
         }
     }
 
-    // Job 6: repetitive move.
+    // Repetitive move.
     [Fact]
     public void RepetitiveMoveKeepsTheWaitAndRunsUntilStopped()
     {
@@ -125,7 +125,7 @@ public class MiriLixMotionTests
         }
     }
 
-    // Job 7: status and profile readback, and the fallback codes of an unknown axis.
+    // Status and profile readback, and the fallback codes of an unknown axis.
     [Fact]
     public void ReadbackFollowsTheMovesAndUnknownAxesGiveFallbacks()
     {
@@ -159,7 +159,7 @@ public class MiriLixMotionTests
         }
     }
 
-    // Job 8: stop by mask, abort by option, the rest keep moving; the reasons seen on the controller.
+    // Stop by mask, abort by option, the rest keep moving; the reasons seen on the controller.
     [Fact]
     public void StopByMaskStopsAbortsAndLeavesTheOthers()
     {

@@ -29,7 +29,7 @@ public class MiriLixTests
         return path;
     }
 
-    // Job 1: the controller file.
+    // The controller file.
     [Fact]
     public void AddControllerChecksTheFileSections()
     {
@@ -42,7 +42,7 @@ public class MiriLixTests
         Assert.Equal(0, lix.AG_AddController(ControllerFile((Address("AGC300", 30), "AGC300", "0,1,2"))));
     }
 
-    // Job 2: connect, check, disconnect.
+    // Connect, check, disconnect.
     [Fact]
     public void ConnectReportsTheAddressWithoutDeviceAndKeepsTheOthers()
     {
@@ -83,7 +83,7 @@ public class MiriLixTests
         Assert.Equal(2, lix.AG_IsConnect(1));
     }
 
-    // Job 9: CNC lines and arcs through the facade.
+    // CNC lines and arcs through the facade.
     [Fact]
     public void CncSegmentsMoveTheGroupAxesOnlyAfterBegin()
     {

@@ -4,7 +4,7 @@ using static TestDevices;
 
 public class MultiControllerTests
 {
-    // Job 28: a coordinated move shares the speed in the ratio of the distances, capped by each
+    // A coordinated move shares the speed in the ratio of the distances, capped by each
     // axis's MaxVel, and ends at the targets; an axis with its motor off stops it all.
     [Fact]
     public void CoordinatedMovesEndAtTheTargetsWithSpeedsInTheRatioOfTheDistances()

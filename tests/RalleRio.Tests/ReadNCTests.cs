@@ -7,7 +7,7 @@ using Xunit;
 
 public class ReadNCTests
 {
-    // Job 29: one LineMessage per program line, with its codes and end points scaled by the
+    // One LineMessage per program line, with its codes and end points scaled by the
     // resolutions; a missing file gives false. The file's decimal points hold under a culture
     // that writes decimal commas.
     [Fact]

@@ -8,7 +8,7 @@ public class SingleAxisTests
 {
     const int InMotion = (int)eMotionStat.IN_MOTION_BIT_SET;
 
-    // Jobs 10 and 13: moves end at their targets, a jog runs until stopped, a move with the motor
+    // Moves end at their targets, a jog runs until stopped, a move with the motor
     // off is refused; replies keep arriving after SetTimeOutForSending.
     [Fact]
     public void MovesEndAtTheirTargetsAndAreRefusedWithTheMotorOff()
@@ -61,7 +61,7 @@ public class SingleAxisTests
         Assert.Equal(-30, b.Pos);
     }
 
-    // Job 14: the three kinds of homing, homing from flash and from a file all end at home.
+    // The three kinds of homing, homing from flash and from a file all end at home.
     [Fact]
     public void HomingOfEachKindEndsAtHomeAndAFileSendsItsSteps()
     {
@@ -101,7 +101,7 @@ public class SingleAxisTests
         Assert.Equal((int)eHomingStat.FAILED_DUE_TO_UNEXPECTED_MOTOR_OFF, b.HomingStat);
     }
 
-    // Job 19: lock enable and source round trip; the latched table reads back singly and in bulk.
+    // Lock enable and source round trip; the latched table reads back singly and in bulk.
     [Fact]
     public void PositionLockSettingsAndTableReadBack()
     {
@@ -117,7 +117,7 @@ public class SingleAxisTests
         Assert.Equal(new[] { 40, 50, 60 }, b.GetMultiLockValTable(4, 3));
     }
 
-    // Job 20: user parameters written singly and in bulk read back from the controller and the status.
+    // User parameters written singly and in bulk read back from the controller and the status.
     [Fact]
     public void UserParametersReachTheControllerAndTheStatus()
     {
@@ -135,7 +135,7 @@ public class SingleAxisTests
         Assert.Equal(55, b.UserParam[5]);
     }
 
-    // Job 21: map table entries written singly and over several chunks read back.
+    // Map table entries written singly and over several chunks read back.
     [Fact]
     public void MapTableEntriesReadBackSinglyAndOverSeveralChunks()
     {
@@ -151,7 +151,7 @@ public class SingleAxisTests
         Assert.Equal(table, b.GetMultMapTable(10, 250));
     }
 
-    // Job 22: each gantry setting written reads back from the controller.
+    // Each gantry setting written reads back from the controller.
     [Fact]
     public void GantrySettingsReadBackFromTheController()
     {
@@ -169,7 +169,7 @@ public class SingleAxisTests
             new[] { b.GantryOn, b.GantryAccFFW, b.GantryPosGain, b.GantryVelGain, b.GantryVelKi, b.GantryYawRef, b.GantryFdbk, b.GantryOffset });
     }
 
-    // Job 23: mode changes, current and force settings and the profile tables reach the controller.
+    // Mode changes, current and force settings and the profile tables reach the controller.
     [Fact]
     public void ForceAndCurrentModesSettingsAndTablesReachTheController()
     {

@@ -4,7 +4,7 @@ using static TestDevices;
 
 public class VectorTests
 {
-    // Job 26: the leader's vector settings round trip, and its linear and arc moves take the
+    // The leader's vector settings round trip, and its linear and arc moves take the
     // member axes to their targets when the leader begins.
     [Fact]
     public void VectorMovesTakeTheMemberAxesToTheirTargetsOnTheLeadersBegin()
@@ -50,7 +50,7 @@ public class VectorTests
         Assert.Equal("0", Raw(c, "AVecPause"));
     }
 
-    // Job 26: a G or H target is a member and moves.
+    // A G or H target is a member and moves.
     [Fact]
     public void VectorLinearMakesEveryGivenAxisAMember()
     {
