@@ -46,8 +46,7 @@ namespace RalleRio
         
         bool IsConnected { get; }
         /// <summary>
-        /// Per-program status and error arrays; their length is set by the controller, not fixed
-        /// here.
+        /// Per-program status and error arrays, one slot for each of the eight programs.
         /// </summary>
         int[] ProgStat { get; } 
         int[] UProgErr { get; } 
